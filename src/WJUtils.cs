@@ -318,5 +318,97 @@ public static class WJUtils
 	{
 		WJPlugin.Call("UmengEvent", eventId);
 	}
+
+	public static bool IsMoreGameEnabled()
+	{
+		return WJPlugin.IsMoreGameEnabled();
+	}
+
+	/// <summary>Shows the more-games dialog; its show, selection and close reach the app's OnMoreGameEvent.</summary>
+	public static void ShowMoreGameDialog(string appId, string defaultUrl)
+	{
+		WJPlugin.ShowMoreGameDialog(appId, defaultUrl, delegate(string e)
+		{
+			if (WJApplication.AppInstance != null)
+				WJApplication.AppInstance.OnMoreGameEvent((WJApplication.MoreGameEvent)Enum.Parse(typeof(WJApplication.MoreGameEvent), e));
+		});
+	}
+
+	public static void GameCenterShowLeaderBoard()
+	{
+		WJPlugin.Call("GameCenterShowLeaderBoard");
+	}
+
+	public static void SharePhoto(string photoPath, string text, string facebookAppId)
+	{
+		WJPlugin.Call("SharePhoto", photoPath, text);
+	}
+
+	/// <summary>fields: "to|subject|body|attachment".</summary>
+	public static void SendEMail(string fields)
+	{
+		WJPlugin.Call("SendEMail", fields);
+	}
+#endregion
+
+#region Screenshots
+	/// <summary>A screenshot of the screen, kept as the last one.</summary>
+	public static Texture2D CaptureScreen(Camera camera, bool keepUI)
+	{
+		s_lastScreenshot = new Texture2D(Screen.width, Screen.height, TextureFormat.ARGB32, false);
+		s_lastScreenshot.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
+		s_lastScreenshot.Apply();
+		return s_lastScreenshot;
+	}
+
+	/// <summary>Shows the watermark, takes the screenshot again with it after delay seconds, hides it and hands the picture on.</summary>
+	public static void AppendWatermarkTemplate(GameObject watermark, Action<Texture2D> done, float delay, int depth)
+	{
+		if (watermark == null)
+		{
+			done(s_lastScreenshot);
+			return;
+		}
+		watermark.SetActive(true);
+		Schedule.scheduleOnce(watermark, delegate(float time)
+		{
+			CaptureScreen(Camera.main, true);
+			watermark.SetActive(false);
+			done(s_lastScreenshot);
+		}, delay);
+	}
+
+	/// <summary>Writes the last screenshot as a PNG and returns its path; empty when there is none.</summary>
+	public static string SaveLastScreenshot(bool toAlbum)
+	{
+		if (s_lastScreenshot == null)
+			return string.Empty;
+		System.IO.Directory.CreateDirectory(Application.persistentDataPath);
+		string path = System.IO.Path.Combine(Application.persistentDataPath, "last_screenshot.png");
+		GameUtils.SaveTexture(s_lastScreenshot, path);
+		return path;
+	}
+
+	public static void SaveLastScreenshotToSystemAlbum(string albumName)
+	{
+		WJPlugin.Call("SaveToAlbum", albumName, SaveLastScreenshot(true));
+	}
+
+	public static void ReleaseLastScreenshot()
+	{
+		s_lastScreenshot = null;
+	}
+
+	/// <summary>Whether a ray from the camera through the screen point hits the object's collider, or with children one of theirs.</summary>
+	public static bool IsScreenPointHitGameObject(Vector2 screenPoint, GameObject go, Camera camera, bool includeChildren)
+	{
+		foreach (RaycastHit hit in Physics.RaycastAll(camera.ScreenPointToRay(screenPoint)))
+		{
+			Transform t = hit.collider.transform;
+			if (t == go.transform || (includeChildren && t.IsChildOf(go.transform)))
+				return true;
+		}
+		return false;
+	}
 #endregion
 }

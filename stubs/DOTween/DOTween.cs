@@ -96,6 +96,9 @@ namespace DG.Tweening
         readonly Action startup;
         readonly Action<float> apply;
         internal Tweener(Action startup, Action<float> apply) { this.startup = startup; this.apply = apply; }
+        public Tweener SetUpdate(bool isIndependentUpdate) { return TweenSettingsExtensions.SetUpdate(this, isIndependentUpdate); }
+        public Tweener OnPlay(TweenCallback action) { return TweenSettingsExtensions.OnPlay(this, action); }
+        public Tweener OnComplete(TweenCallback action) { return TweenSettingsExtensions.OnComplete(this, action); }
         internal override void Startup() { startup(); }
         internal override void Apply(float p) { apply(p); }
     }

@@ -94,6 +94,11 @@ namespace DG.Tweening
             }, (a, b) => a).SetEase(Ease.Linear);
         }
 
+        public static Tweener DOColor(this Material m, Color endValue, float duration)
+        {
+            return DOTween.Make(() => m.color, c => m.color = c, endValue, duration, m, Color.LerpUnclamped, (a, b) => new Color(a.r + b.r, a.g + b.g, a.b + b.b, a.a + b.a));
+        }
+
         /// <summary>Kills the tweens whose target is this transform.</summary>
         public static int DOKill(this Component target, bool complete = false) { return DOTween.Kill(target, complete); }
     }

@@ -1,5 +1,7 @@
-// Stand-in for the Unity engine's effect and physics components: plain objects that hold their
-// values and draw or simulate nothing.
+// Stand-in for the Unity engine's rendering, animation and physics types: plain objects that
+// hold their values and draw, play or simulate nothing; a ray hits nothing.
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
     public class ParticleSystem : Component
@@ -26,6 +28,167 @@ namespace UnityEngine
         public void Play(bool withChildren) { mPlaying = true; }
         public void Stop() { mPlaying = false; }
         public void Stop(bool withChildren) { mPlaying = false; }
-        public void Simulate(float t) { }
+        public void Simulate(float t, bool withChildren = true, bool restart = true) { }
+    }
+
+    public class AnimationClip : Object
+    {
+        public float length = 1f;
+        public void AddEvent(AnimationEvent evt) { }
+    }
+
+    public class AnimationEvent
+    {
+        public string functionName;
+        public Object objectReferenceParameter;
+        public float time;
+    }
+
+    /// <summary>Plays nothing: Play marks the clip as played and isPlaying stays false.</summary>
+    public class Animation : Behaviour, System.Collections.IEnumerable
+    {
+        readonly Dictionary<string, AnimationClip> mClips = new Dictionary<string, AnimationClip>();
+        public AnimationClip clip;
+        public bool isPlaying { get { return false; } }
+        public bool Play() { return clip != null; }
+        public bool Play(string animation) { return mClips.ContainsKey(animation); }
+        public void Stop() { }
+        public AnimationClip GetClip(string name) { AnimationClip c; return mClips.TryGetValue(name, out c) ? c : null; }
+        public void AddClip(AnimationClip c, string name) { mClips[name] = c; }
+        public System.Collections.IEnumerator GetEnumerator() { return mClips.Values.GetEnumerator(); }
+    }
+
+    public class Shader : Object
+    {
+        public static Shader Find(string name) { return new Shader { name = name }; }
+    }
+
+    public class Material : Object
+    {
+        readonly Dictionary<string, Texture> mTextures = new Dictionary<string, Texture>();
+        readonly Dictionary<string, float> mFloats = new Dictionary<string, float>();
+        public Shader shader;
+        public Color color = Color.white;
+        public int renderQueue = 2000;
+        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
+        public Material(Shader shader) { this.shader = shader; }
+        public Material(Material source) { shader = source.shader; color = source.color; }
+        public void SetTexture(string name, Texture value) { mTextures[name] = value; }
+        public Texture GetTexture(string name) { Texture t; return mTextures.TryGetValue(name, out t) ? t : null; }
+        public void SetFloat(string name, float value) { mFloats[name] = value; }
+        public float GetFloat(string name) { float f; return mFloats.TryGetValue(name, out f) ? f : 0f; }
+    }
+
+    public class Mesh : Object
+    {
+        public Vector3[] vertices = new Vector3[0];
+        public Vector2[] uv = new Vector2[0];
+        public int[] triangles = new int[0];
+        public int vertexCount { get { return vertices.Length; } }
+        public void RecalculateBounds() { }
+        public void RecalculateNormals() { }
+        public void Clear() { vertices = new Vector3[0]; uv = new Vector2[0]; triangles = new int[0]; }
+    }
+
+    public class MeshFilter : Component
+    {
+        public Mesh mesh = new Mesh();
+        public Mesh sharedMesh { get { return mesh; } set { mesh = value; } }
+    }
+
+    public class Renderer : Component
+    {
+        public Material material = new Material((Shader)null);
+        public Material sharedMaterial { get { return material; } set { material = value; } }
+        public bool enabled = true;
+        public int sortingOrder;
+    }
+
+    public class MeshRenderer : Renderer { }
+
+    public class Collider : Component
+    {
+        public bool enabled = true;
+        public bool isTrigger;
+    }
+
+    public class BoxCollider : Collider
+    {
+        public Vector3 center;
+        public Vector3 size = Vector3.one;
+    }
+
+    public class MeshCollider : Collider
+    {
+        public bool convex;
+        public Mesh sharedMesh;
+    }
+
+    public class Rigidbody2D : Component
+    {
+        public Vector2 velocity;
+        public float drag, angularDrag, gravityScale = 1f;
+    }
+
+    public class Collision2D
+    {
+        public GameObject gameObject;
+    }
+
+    public struct RaycastHit
+    {
+        public Collider collider { get; set; }
+        public Vector3 point { get; set; }
+        public Vector2 textureCoord { get; set; }
+        public Transform transform { get { return collider == null ? null : collider.transform; } }
+    }
+
+    /// <summary>No physics scene exists here: a ray hits nothing.</summary>
+    public static class Physics
+    {
+        public static bool Raycast(Ray ray, out RaycastHit hit) { hit = new RaycastHit(); return false; }
+        public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) { hit = new RaycastHit(); return false; }
+        public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask) { hit = new RaycastHit(); return false; }
+        public static RaycastHit[] RaycastAll(Ray ray) { return new RaycastHit[0]; }
+        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask) { return new RaycastHit[0]; }
+    }
+
+    public class Sprite : Object
+    {
+        public Texture2D texture;
+        public Rect rect;
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, rect = rect }; }
+    }
+
+    public struct Resolution
+    {
+        public int width, height, refreshRate;
+    }
+
+    public enum RenderTextureFormat { ARGB32 = 0, Default = 7 }
+
+    public class RenderTexture : Texture
+    {
+        public static RenderTexture active;
+        public RenderTexture(int width, int height, int depth, RenderTextureFormat format) { this.width = width; this.height = height; }
+        public bool Create() { return true; }
+        public void Release() { }
+    }
+
+    /// <summary>Draws nothing.</summary>
+    public static class GL
+    {
+        public static void PushMatrix() { }
+        public static void PopMatrix() { }
+        public static void LoadPixelMatrix() { }
+        public static void LoadPixelMatrix(float left, float right, float bottom, float top) { }
+    }
+
+    /// <summary>Draws nothing.</summary>
+    public static class Graphics
+    {
+        public static void DrawTexture(Rect screenRect, Texture texture) { }
+        public static void DrawTexture(Rect screenRect, Texture texture, Material mat) { }
+        public static void DrawTexture(Rect screenRect, Texture texture, Rect sourceRect, int leftBorder, int rightBorder, int topBorder, int bottomBorder, Material mat) { }
     }
 }

@@ -11,8 +11,11 @@ namespace UnityEngine
 {
     public static class Time
     {
+        static float sDeltaTime, sFixedAccumulator;
+        static bool sInFixedStep;
         public static float time { get; private set; }
-        public static float deltaTime { get; private set; }
+        /// <summary>The frame's scaled time, or the fixed step inside FixedUpdate.</summary>
+        public static float deltaTime { get { return sInFixedStep ? fixedDeltaTime : sDeltaTime; } }
         public static float unscaledTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
@@ -23,15 +26,27 @@ namespace UnityEngine
         internal static void Step(float dt)
         {
             unscaledDeltaTime = dt;
-            deltaTime = dt * timeScale;
-            time += deltaTime;
+            sDeltaTime = dt * timeScale;
+            time += sDeltaTime;
+            sFixedAccumulator += sDeltaTime;
             unscaledTime += dt;
             realtimeSinceStartup += dt;
             frameCount++;
         }
+        /// <summary>True while another fixed step of game time has passed since the last one.</summary>
+        internal static bool TakeFixedStep()
+        {
+            if (sFixedAccumulator + 1e-6f < fixedDeltaTime) return false;
+            sFixedAccumulator -= fixedDeltaTime;
+            sInFixedStep = true;
+            return true;
+        }
+        internal static void EndFixedSteps() { sInFixedStep = false; }
+
         internal static void Reset()
         {
-            time = deltaTime = unscaledTime = unscaledDeltaTime = realtimeSinceStartup = 0f;
+            time = sDeltaTime = sFixedAccumulator = unscaledTime = unscaledDeltaTime = realtimeSinceStartup = 0f;
+            sInFixedStep = false;
             frameCount = 0;
             timeScale = 1f;
             fixedDeltaTime = 0.02f;
@@ -51,6 +66,7 @@ namespace UnityEngine
         public static void LogException(Exception e) { LogError(e); }
         public static void DrawLine(Vector3 start, Vector3 end) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
+        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
     }
 
     /// <summary>Key-value settings kept in memory and written, on Save, to a file under Application.persistentDataPath.</summary>
@@ -222,6 +238,8 @@ namespace UnityEngine
         public bool orthographic = true;
         public int cullingMask = -1;
         public float depth;
+        public float nearClipPlane = -10f;
+        public float farClipPlane = 10f;
         /// <summary>The screen point as a ray from the camera, straight ahead.</summary>
         public Ray ScreenPointToRay(Vector3 pos) { return new Ray(new Vector3(pos.x, pos.y, transform.position.z), Vector3.forward); }
         public Vector3 WorldToScreenPoint(Vector3 pos) { return pos; }

@@ -32,7 +32,7 @@ namespace UnityEngine
         /// <summary>Empties the scene, the timers, the clock and PlayerPrefs, as a fresh start.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in AllGameObjects()) { MarkDestroyed(go); }
+            foreach (GameObject root in sRoots.ToArray()) DestroyNow(root);
             sRoots.Clear();
             sInvokes.Clear();
             sDestroyQueue.Clear();
@@ -55,7 +55,7 @@ namespace UnityEngine
             while (Time.time < end - 1e-6f) Frame(Math.Min(dt, Math.Max(end - Time.time, 1e-4f) / Math.Max(Time.timeScale, 1e-6f)));
         }
 
-        /// <summary>One frame: Start, Update, Invoke, coroutines, LateUpdate, then destruction and scene loads.</summary>
+        /// <summary>One frame: Start, FixedUpdate for each fixed step passed, Update, Invoke, coroutines, LateUpdate, then destruction and scene loads.</summary>
         public static void Frame(float dt = 1f / 60f)
         {
             Time.Step(dt);
@@ -66,6 +66,12 @@ namespace UnityEngine
                 mb.mStarted = true;
                 CallMessage(mb, "Start", null, false);
             }
+            while (Time.TakeFixedStep())
+            {
+                foreach (MonoBehaviour mb in live)
+                    if (mb.mStarted && !mb.mDestroyed && mb.isActiveAndEnabled) CallMessage(mb, "FixedUpdate", null, false);
+            }
+            Time.EndFixedSteps();
             foreach (MonoBehaviour mb in live)
                 if (mb.mStarted && !mb.mDestroyed && mb.isActiveAndEnabled) CallMessage(mb, "Update", null, false);
             RunInvokes();

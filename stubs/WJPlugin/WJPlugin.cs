@@ -84,4 +84,13 @@ public static class WJPlugin
     public static void RegisterNotification() { Record("RegisterNotification"); }
 
     public static void Call(string name, params object[] args) { Record(name, args); }
+
+    public static bool IsMoreGameEnabled() { return true; }
+    /// <summary>Shows the more-games dialog: it reports "Show", and as nobody picks a game, "Close".</summary>
+    public static void ShowMoreGameDialog(string appId, string defaultUrl, Action<string> events)
+    {
+        Record("ShowMoreGameDialog", appId, defaultUrl);
+        events("Show");
+        events("Close");
+    }
 }
