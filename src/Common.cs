@@ -538,7 +538,7 @@ public class Common
         PlaySoundEffect(soundKey, st.Delay, st.IsLoop, st.Volume, true, st);
     }
     
-    public static int PlaySoundEffect(string soundKey, float delay, bool isLoop, float volume, bool bOneShot = false, SoundTemplate st = null)
+    public static int PlaySoundEffect(string soundKey, float delay, bool isLoop = false, float volume = 1f, bool bOneShot = false, SoundTemplate st = null)
     {
         int retID = -1;
         // The template is looked up only when the caller passes none, so the wrappers above avoid

@@ -45,7 +45,7 @@ public class FingerTip : MonoBehaviour {
 		/// Leaves startPos and endPos at their earlier values, so this overload is for hints that
 		/// do not move.
 		/// </summary>
-		public static FingerTip Generate(GameObject fingerTipGo, string _aniName, bool _isFingerMove, float _intervalTime = 3.0f, bool _isSpecial = false){
+		public static FingerTip Generate(GameObject fingerTipGo, string _aniName, bool _isFingerMove = false, float _intervalTime = 3.0f, bool _isSpecial = false){
 				FingerTip fingerTipScript = fingerTipGo.GetComponent<FingerTip>();
 				fingerTipScript.aniName = _aniName;
 				fingerTipScript.isFingerMove = _isFingerMove;

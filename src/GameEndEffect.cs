@@ -87,7 +87,7 @@ public class GameEndEffect : MonoBehaviour {
 	}
 
 	public delegate void StarDownCompelet();
-	public void StarDownEffect(Vector3 startPos, Vector3 endPos, float duration, bool isFinishImme = true, StarDownCompelet callBack = null) {
+	public void StarDownEffect(Vector3 startPos, Vector3 endPos, float duration = 1f, bool isFinishImme = true, StarDownCompelet callBack = null) {
 		if (!Common.IsPlaySoundEffect("Common:complete_organ")) {
 			Common.PlaySoundEffect("Common:complete_organ");
 		}
@@ -200,7 +200,7 @@ public class GameEndEffect : MonoBehaviour {
 		}
 	}
 
-	public void StoneEffect(Vector3 startPos, Vector3 endPos, float duration) {
+	public void StoneEffect(Vector3 startPos, Vector3 endPos, float duration = 1f) {
 		if (!Common.IsPlaySoundEffect("Common:complete_organ")) {
 			Common.PlaySoundEffect("Common:complete_organ");
 		}

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
-using SolvirelProject;
 
 /// <summary>
 /// Scene for the pizza page: picking toppings from a scroll list, painting sauce, baking, then

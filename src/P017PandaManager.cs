@@ -11,9 +11,6 @@ using System;
 using UnityEngine;
 using DG.Tweening;
 using UnityEngine.Rendering;
-using Spine.Unity;
-using Spine;
-using GALTEVIO.Common;
 
 public class P017PandaManager : PBasePandaManager
 {

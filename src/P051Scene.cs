@@ -3,9 +3,7 @@ using UnityEngine;
 using UImage = UnityEngine.UI.Image;
 using DG.Tweening;
 using System;
-using WJDefine;
 using System.Linq;
-using WJWidget;
 using UnityEngine.Rendering;
 
 /// <summary>

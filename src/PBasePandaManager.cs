@@ -341,7 +341,7 @@ public class PBasePandaManager : MonoBehaviour
     //==========
     // 熊貓嘴巴
     //==========
-    protected void PandaMouth(GameObject mouthOpen, GameObject mouthClose, bool isRandomDelay)
+    protected void PandaMouth(GameObject mouthOpen, GameObject mouthClose, bool isRandomDelay = true)
     {
         // 清除所有嘴巴
         foreach (Transform tf in mMouthes.transform)

@@ -73,6 +73,14 @@ public abstract class PBaseScene : MonoBehaviour {
 	protected bool needShow = false;
 
 	// 场景枚举
+	public enum PageNumber
+	{
+		P001, P002, P003, P004, P005, P006, P007, P008, P009, P010, P011, P012,
+		P013, P014, P015, P016, P017, P018, P019, P020, P021, P022, P023,
+		P040, P050, P051, P053,
+		P071_001, P071_004, P071_005, P071_007, P071_013, P071_014, P071_015, P071_017, P071_018, P071_021
+	}
+
 	abstract protected PageNumber GetPageNum();
 
 	protected PBaseScene()

@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using Common;
 
 /// <summary>
 /// Listens to LBPopupMenu open/close to fade a full-screen dimming mask in and out, and forwards
@@ -31,11 +30,11 @@ public class PopupMenu : MonoBehaviour
 
 		// The store button is dropped up front when everything is already bought, and again in
 		// OnStoreCallback after a purchase.
-		if(Common.Common.IsInAppPurchased())
+		if(Common.IsInAppPurchased())
 		{
 			LBPopupMenu.Current.RemoveButton("but_store");		
 		}
-		if (!WJUtils.WJUtils.IsMoreGameEnabled())
+		if (!WJUtils.IsMoreGameEnabled())
 			LBPopupMenu.Current.RemoveButton ("but_mgame");
 	}
 
@@ -110,7 +109,7 @@ public class PopupMenu : MonoBehaviour
 
 		// The purchase may have covered only one item, so the store button goes only when
 		// IsInAppPurchased reports the whole set.
-		if(Common.Common.IsInAppPurchased())
+		if(Common.IsInAppPurchased())
 		{
 			LBPopupMenu.Current.RemoveButton("but_store");		
 		}
@@ -130,7 +129,7 @@ public class PopupMenu : MonoBehaviour
 		}
 		else if(name == "but_home")
 		{
-			Common.Common.PlaySoundEffect("Common:button");
+			Common.PlaySoundEffect("Common:button");
 			
 			if(OnClickGoHome != null)
 				OnClickGoHome();
@@ -142,16 +141,16 @@ public class PopupMenu : MonoBehaviour
 		}
 		else if(name == "but_menu_open")
 		{
-			Common.Common.PlaySoundEffect("Common:button");
+			Common.PlaySoundEffect("Common:button");
 
 		}
 		else if(name == "but_mic_o")
 		{
-            Common.Common.PlaySoundEffect("Common:button");	
+            Common.PlaySoundEffect("Common:button");	
 		}
 		else if (name == "but_mgame") {
-			Common.Common.PlaySoundEffect ("Common:button");
-			WJUtils.WJUtils.ShowMoreGameDialog ("100218197", "market://search?q=lorvaria&c=apps");
+			Common.PlaySoundEffect ("Common:button");
+			WJUtils.ShowMoreGameDialog ("100218197", "market://search?q=lorvaria&c=apps");
 		} 
 		else if(name == "but_info")
 		{
@@ -160,8 +159,8 @@ public class PopupMenu : MonoBehaviour
 		}
 		else if(name == "but_gamecenter")
 		{
-		    Common.Common.PlaySoundEffect("Common:button");	
-		    WJUtils.WJUtils.GameCenterShowLeaderBoard();
+		    Common.PlaySoundEffect("Common:button");	
+		    WJUtils.GameCenterShowLeaderBoard();
 		}
 	}
 

@@ -1,7 +1,4 @@
 using UnityEngine;
-using Common;
-using WJUtils;
-using LL.UI;
 
 /// <summary>
 /// Handles the screenshot panel buttons, again dispatched by button object name.
@@ -17,26 +14,26 @@ public class Snapshot : MonoBehaviour
 		
 		if(name == "ButtonShare")
 		{
-			Common.Common.PlaySoundEffect("Common:button");
+			Common.PlaySoundEffect("Common:button");
 			// The screenshot is saved just before use, so each press writes a fresh file.
-			WJUtils.WJUtils.SharePhoto(WJUtils.WJUtils.SaveLastScreenshot(false), string.Empty, "YOUR_FACEBOOK_APP_ID");
+			WJUtils.SharePhoto(WJUtils.SaveLastScreenshot(false), string.Empty, "YOUR_FACEBOOK_APP_ID");
 		}
 		else if(name == "ButtonEmail")
 		{
-			Common.Common.PlaySoundEffect("Common:button");
+			Common.PlaySoundEffect("Common:button");
 
 			// The '|' characters split the string into fields for SendEMail, and the screenshot
 			// path is appended as the last field.
-			WJUtils.WJUtils.SendEMail("|照顾熊猫宝宝璐璐!|找到一个很好玩的儿童游戏，赶快下载下来玩玩吧!\n\n 这是下载地址: http://appstore.huawei.com/app/C100218197|" + WJUtils.WJUtils.SaveLastScreenshot(false));
+			WJUtils.SendEMail("|照顾熊猫宝宝璐璐!|找到一个很好玩的儿童游戏，赶快下载下来玩玩吧!\n\n 这是下载地址: http://appstore.huawei.com/app/C100218197|" + WJUtils.SaveLastScreenshot(false));
 		}
 		else if(name == "ButtonPhotos")
 		{
-			Common.Common.PlaySoundEffect("Common:button");
-			WJUtils.WJUtils.SaveLastScreenshotToSystemAlbum("pandalucare");
+			Common.PlaySoundEffect("Common:button");
+			WJUtils.SaveLastScreenshotToSystemAlbum("pandalucare");
 		}
 		else if(name == "ButtonClose")
 		{
-			Common.Common.PlaySoundEffect("Common:close");
+			Common.PlaySoundEffect("Common:close");
 			
 			if(OnClickClose != null)
 				OnClickClose();

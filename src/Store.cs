@@ -1,8 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
 using System.Collections.Generic;
-using Common;
-using LL.Template;
 
 /// <summary>
 /// Popup store created from a prefab. It hides ads while shown and restores them on close only if
@@ -31,6 +29,7 @@ public class Store : PopupBoxBase
 		ElephantShower,
 		VacuumCleaner,
 		MilkDrink,
+		VideoIAP,
 	}
 
 
@@ -64,7 +63,7 @@ public class Store : PopupBoxBase
 	protected static Store Create(string prefabName)
 	{
 		GameObject rootObj = GameObject.Find("UI Root/Screen_Center");
-		GameObject returnObj = WJUtils.WJUtils.InstantiatePrefab(prefabName, rootObj);
+		GameObject returnObj = WJUtils.InstantiatePrefab(prefabName, rootObj);
 		
 		returnObj.name = "Store";
 		
@@ -86,7 +85,7 @@ public class Store : PopupBoxBase
 		// them in the list.
 		StoreItems.Clear();
         // Captured before OnBeginShow hides the ads; reading it later would always give false.
-        mIsAdsVisible = WJUtils.WJUtils.IsAdsVisible();
+        mIsAdsVisible = WJUtils.IsAdsVisible();
         this.Show(null, PopupMode.ScaleOutbackWithAlpha);
 	}
 	
@@ -103,7 +102,7 @@ public class Store : PopupBoxBase
         if (times >= 1f)
         {
             Debug.Log("<color=yellow> times </color> ====== " + times);
-            mBtnClose.GetComponent<UIAnchor>().container = WJUtils.WJUtils.FindGameObjectByName(gameObject, "back");
+            mBtnClose.GetComponent<UIAnchor>().container = WJUtils.FindGameObjectByName(gameObject, "back");
             mScrollView.GetComponent<UIPanel>().baseClipRegion = new Vector4(0, 0, 1363, 480);
         }
         else
@@ -116,7 +115,7 @@ public class Store : PopupBoxBase
         // Child order of "Item" must match StoreItems order, because OnRefreshFreeTime pairs them
         // by index.
         itemList = new List<GameObject>();
-        foreach (Transform item in WJUtils.WJUtils.FindGameObjectByName(mScrollView.gameObject, "Item").transform)
+        foreach (Transform item in WJUtils.FindGameObjectByName(mScrollView.gameObject, "Item").transform)
         {
             itemList.Add(item.gameObject);
         }
@@ -128,9 +127,9 @@ public class Store : PopupBoxBase
         for (int i = 0; i < itemList.Count; i++)
         {
             StoreItems[i].Dirty();
-            if (WJUtils.WJUtils.FindGameObjectByName(itemList[i], "GetFree") != null)
+            if (WJUtils.FindGameObjectByName(itemList[i], "GetFree") != null)
             {
-                GetFreeButton getFree = WJUtils.WJUtils.FindGameObjectByName(itemList[i], "GetFree").GetComponent<GetFreeButton>();
+                GetFreeButton getFree = WJUtils.FindGameObjectByName(itemList[i], "GetFree").GetComponent<GetFreeButton>();
                 getFree.OnNotityGetFree();
             }
         }
@@ -138,7 +137,7 @@ public class Store : PopupBoxBase
             OnStorePurchasedCallback();
         // After a full unlock the store closes itself in 2 seconds. Cancelling first keeps a
         // single pending close.
-        if (Common.Common.IsInAppPurchased())
+        if (Common.IsInAppPurchased())
         {
             CancelInvoke("OnClickClose");
             Invoke("OnClickClose", 2f);
@@ -155,7 +154,7 @@ public class Store : PopupBoxBase
 
        
 		// 隐藏广告
-		WJUtils.WJUtils.HideAds();
+		WJUtils.HideAds();
 		Debug.Log("stroe hide ads");
 	}
 	
@@ -164,7 +163,7 @@ public class Store : PopupBoxBase
 		base.OnHidedOver();
 		
 		if(mIsAdsVisible)
-			Common.Common.ShowAdsLastPos();
+			Common.ShowAdsLastPos();
 	}
 	
 	/// <summary>
@@ -172,9 +171,9 @@ public class Store : PopupBoxBase
 	/// </summary>
 	protected void OnClickRestore()
 	{
-		Common.Common.PlaySoundEffect("Common:button");
+		Common.PlaySoundEffect("Common:button");
 
-		WJUtils.WJUtils.InAppRestore(RESTORE_TAG, OnNotifyIapCallback);
+		WJUtils.InAppRestore(RESTORE_TAG, OnNotifyIapCallback);
 	}
 	
 	/// <summary>
@@ -182,7 +181,7 @@ public class Store : PopupBoxBase
 	/// </summary>
 	protected void OnClickClose()
 	{
-		Common.Common.PlaySoundEffect("Common:button");
+		Common.PlaySoundEffect("Common:button");
 
 		// Cancels a pending auto-close so a manual close does not also trigger a second Hide.
 		CancelInvoke("OnClickClose");
@@ -212,7 +211,7 @@ public class Store : PopupBoxBase
 			if(OnStorePurchasedCallback != null)
 				OnStorePurchasedCallback();
 
-			if(Common.Common.IsInAppPurchased())
+			if(Common.IsInAppPurchased())
 			{
 				CancelInvoke("OnClickClose");
 				Invoke("OnClickClose", 2);
@@ -222,10 +221,10 @@ public class Store : PopupBoxBase
 	
 	protected void Init()
 	{
-		mBtnClose = WJUtils.WJUtils.FindGameObjectByNameInAllChildren(gameObject, "Close").GetComponent<UIButton>();
+		mBtnClose = WJUtils.FindGameObjectByNameInAllChildren(gameObject, "Close").GetComponent<UIButton>();
 		mBtnClose.onClick.Add(new EventDelegate(OnClickClose));
 		
-		GameObject RestoreObj = WJUtils.WJUtils.FindGameObjectByNameInAllChildren(gameObject, "Restore");
+		GameObject RestoreObj = WJUtils.FindGameObjectByNameInAllChildren(gameObject, "Restore");
 
 		if(RestoreObj != null)
 		{
@@ -233,7 +232,7 @@ public class Store : PopupBoxBase
 			mBtnRestore.onClick.Add(new EventDelegate(OnClickRestore));
 		}
 
-        mScrollView = WJUtils.WJUtils.FindGameObjectByName(WJUtils.WJUtils.FindGameObjectByName(gameObject, "content"), "ScrollView").GetComponent<UIScrollView>();
+        mScrollView = WJUtils.FindGameObjectByName(WJUtils.FindGameObjectByName(gameObject, "content"), "ScrollView").GetComponent<UIScrollView>();
 		float screenRatio = (float)Screen.width / (float)Screen.height;
 
 		if(mBtnRestore != null)

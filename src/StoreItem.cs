@@ -1,9 +1,4 @@
 using UnityEngine;
-using Common;
-using LL.Sprite;
-using LL.Template;
-using LL.UI;
-using WJUtils;
 
 /// <summary>
 /// One store row, keyed by its GameObject name. That name selects the StoreTemplate entry, the
@@ -26,20 +21,20 @@ public class StoreItem : DirtyObject
 		// Registration happens in Start, so the list is empty until every item has started.
 		TargetStore.StoreItems.Add(this);
 		
-		mBackground = WJUtils.WJUtils.FindGameObjectByName(gameObject, "icon").GetComponent<UISprite>();
+		mBackground = WJUtils.FindGameObjectByName(gameObject, "icon").GetComponent<UISprite>();
 		
-		mPurchased = WJUtils.WJUtils.FindGameObjectByNameInAllChildren(gameObject, "Purchased").GetComponent<UISprite>();
+		mPurchased = WJUtils.FindGameObjectByNameInAllChildren(gameObject, "Purchased").GetComponent<UISprite>();
 		
-		mBuyButotn = WJUtils.WJUtils.FindGameObjectByName(gameObject, "buy").GetComponent<UIButton>();
+		mBuyButotn = WJUtils.FindGameObjectByName(gameObject, "buy").GetComponent<UIButton>();
 		mBuyButotn.onClick.Add(new EventDelegate(this, "OnClickBuy"));
 
-		mBuyLabel = WJUtils.WJUtils.FindGameObjectByName(mBuyButotn.gameObject, "buyLabel").GetComponent<UILabel>();
+		mBuyLabel = WJUtils.FindGameObjectByName(mBuyButotn.gameObject, "buyLabel").GetComponent<UILabel>();
 		// In the GetAll row the price label is inside the buy button; in other rows it is found
 		// anywhere under the item.
 		if(this.gameObject.name == "GetAll")
-			mPrice = WJUtils.WJUtils.FindGameObjectByNameInAllChildren(mBuyButotn.gameObject, "Price").GetComponent<UILabel>();
+			mPrice = WJUtils.FindGameObjectByNameInAllChildren(mBuyButotn.gameObject, "Price").GetComponent<UILabel>();
 		else
-			mPrice = WJUtils.WJUtils.FindGameObjectByNameInAllChildren(gameObject, "Price").GetComponent<UILabel>();
+			mPrice = WJUtils.FindGameObjectByNameInAllChildren(gameObject, "Price").GetComponent<UILabel>();
 		
 		mBuyLabel.text = StringsTemplate.Tem("Store_buy").text;
 
@@ -49,7 +44,7 @@ public class StoreItem : DirtyObject
         {
             GetFreeButton.GenCreate(this.gameObject , this.gameObject.name);
         }
-        mGetFree = WJUtils.WJUtils.FindGameObjectByName(this.gameObject, "GetFree");
+        mGetFree = WJUtils.FindGameObjectByName(this.gameObject, "GetFree");
         Debug.Log("IsShowGetFree() =============== " + IsShowGetFree());
 	}
 
@@ -60,52 +55,52 @@ public class StoreItem : DirtyObject
     /// </summary>
     protected void OnClickBuy()
     {
-        Common.Common.PlaySoundEffect("Common:button");
+        Common.PlaySoundEffect("Common:button");
 
         StoreTemplate tem = StoreTemplate.Tem(gameObject.name);
 
 
         // Every callback of this purchase is forwarded to the store whatever its tag or value.
         // Which items refresh is decided by OnNotifyIapCallback.
-        WJUtils.WJUtils.InAppPurchase(Store.PURCHASED_TAG, tem.IapId, (callbackTag, callbackValue) =>
+        WJUtils.InAppPurchase(Store.PURCHASED_TAG, tem.IapId, (callbackTag, callbackValue) =>
         {
             switch (this.gameObject.name)
             {
                 case "GetAll":
-                    Common.Common.PlaySoundEffect("P040:yeah");
+                    Common.PlaySoundEffect("P040:yeah");
                     break;
                 case "NoAds":
-                    Common.Common.PlaySoundEffect("P040:yeah");
+                    Common.PlaySoundEffect("P040:yeah");
                     break;
                 case "WashingMachine":
-                    Common.Common.PlaySoundEffect("P040:yeah");
+                    Common.PlaySoundEffect("P040:yeah");
                     break;
                 case "ClosetCleanup":
-                    Common.Common.PlaySoundEffect("P040:yeah");
+                    Common.PlaySoundEffect("P040:yeah");
                     break;
                 case "CarWash":
-                    Common.Common.PlaySoundEffect("P040:yeah");
+                    Common.PlaySoundEffect("P040:yeah");
                     break;
                 case "Diaper":
-                    Common.Common.PlaySoundEffect("P040:yeah");
+                    Common.PlaySoundEffect("P040:yeah");
                     break;
                 case "LemonSnack":
-                    Common.Common.PlaySoundEffect("P040:yeah");
+                    Common.PlaySoundEffect("P040:yeah");
                     break;
                 case "BambooTreat":
-                    Common.Common.PlaySoundEffect("P040:yeah");
+                    Common.PlaySoundEffect("P040:yeah");
                     break;
                 case "FloorBuffer":
-                    Common.Common.PlaySoundEffect("P040:yeah");
+                    Common.PlaySoundEffect("P040:yeah");
                     break;
                 case "ElephantShower":
-                    Common.Common.PlaySoundEffect("P040:yeah");
+                    Common.PlaySoundEffect("P040:yeah");
                     break;
                 case "VacuumCleaner":
-                    Common.Common.PlaySoundEffect("P040:yeah");
+                    Common.PlaySoundEffect("P040:yeah");
                     break;
                 case "MilkDrink":
-                    Common.Common.PlaySoundEffect("P040:yeah");
+                    Common.PlaySoundEffect("P040:yeah");
                     break;
                 default:
                     break;
@@ -130,54 +125,54 @@ public class StoreItem : DirtyObject
 		if(tem.key == "GetAll")
 		{
             Debug.Log("GetAll");
-			isPurchased = Common.Common.IsInAppPurchased();
+			isPurchased = Common.IsInAppPurchased();
 		
 		}
 		else if(tem.key == "NoAds")
 		{
-			isPurchased = Common.Common.IsAdsRemoved();
+			isPurchased = Common.IsAdsRemoved();
 			// The NoAds row is always hidden once refreshed, whatever its purchase state.
 			gameObject.SetActive(false);
 		}
 		else if(tem.key == "WashingMachine")
 		{
-			isPurchased = Common.Common.IsWashingMachinePurchased();
+			isPurchased = Common.IsWashingMachinePurchased();
 		}
 		else if(tem.key == "ClosetCleanup")
 		{
-			isPurchased = Common.Common.IsClosetCleanupPurchased();
+			isPurchased = Common.IsClosetCleanupPurchased();
 		}
 		else if(tem.key == "CarWash")
 		{
-			isPurchased = Common.Common.IsCarWashPurchased();
+			isPurchased = Common.IsCarWashPurchased();
 		}
 		else if(tem.key == "Diaper")
 		{
-			isPurchased = Common.Common.IsDiaperPurchased();
+			isPurchased = Common.IsDiaperPurchased();
 		}
 		else if(tem.key == "LemonSnack")
 		{
-			isPurchased = Common.Common.IsLemonSnackPurchased();
+			isPurchased = Common.IsLemonSnackPurchased();
 		}
 		else if(tem.key == "BambooTreat")
 		{
-			isPurchased = Common.Common.IsBambooTreatPurchased();
+			isPurchased = Common.IsBambooTreatPurchased();
 		}
 		else if(tem.key == "FloorBuffer")
 		{
-			isPurchased = Common.Common.IsFloorBufferPurchased();
+			isPurchased = Common.IsFloorBufferPurchased();
 		}
 		else if(tem.key == "ElephantShower")
 		{
-			isPurchased = Common.Common.IsElephantShowerPurchased();
+			isPurchased = Common.IsElephantShowerPurchased();
 		}
 		else if(tem.key == "VacuumCleaner")
 		{
-			isPurchased = Common.Common.IsVacuumCleanerPurchased();
+			isPurchased = Common.IsVacuumCleanerPurchased();
 		}
 		else if(tem.key == "MilkDrink")
 		{
-			isPurchased = Common.Common.IsMilkDrinkPurchased();
+			isPurchased = Common.IsMilkDrinkPurchased();
 
 		}
 		else
@@ -204,7 +199,7 @@ public class StoreItem : DirtyObject
 			mPrice.gameObject.SetActive(true);
 		    mBuyButotn.gameObject.SetActive(true);
 
-            mPrice.text = Common.Common.GetProductPriceByIapId(tem.IapId);
+            mPrice.text = Common.GetProductPriceByIapId(tem.IapId);
             // isUnlock is already false in this branch, so only a missing GetFree object blocks
             // this.
             if (mGetFree != null && !isUnlock)

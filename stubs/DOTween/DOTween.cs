@@ -268,5 +268,6 @@ namespace DG.Tweening
     }
 }
 
-namespace DG.Tweening.Core { }
-namespace DG.Tweening.Plugins.Options { }
+// Namespaces the game imports; a namespace is seen from another assembly through a type in it.
+namespace DG.Tweening.Core { sealed class NamespaceMarker { } }
+namespace DG.Tweening.Plugins.Options { sealed class NamespaceMarker { } }

@@ -115,4 +115,5 @@ namespace Holoville.HOTween
     }
 }
 
-namespace Holoville.HOTween.Core { }
+// A namespace the game imports; it is seen from another assembly through a type in it.
+namespace Holoville.HOTween.Core { sealed class NamespaceMarker { } }

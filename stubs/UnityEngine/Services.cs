@@ -257,5 +257,6 @@ namespace UnityEngine.SceneManagement
 }
 
 namespace UnityEngine.UI { public class Image : Behaviour { } }
-namespace UnityEngine.Rendering { }
-namespace UnityEngine.SocialPlatforms { }
+// Namespaces the game imports; a namespace is seen from another assembly through a type in it.
+namespace UnityEngine.Rendering { sealed class NamespaceMarker { } }
+namespace UnityEngine.SocialPlatforms { sealed class NamespaceMarker { } }

@@ -1,0 +1,37 @@
+using UnityEngine;
+
+/// <summary>
+/// The photo panel: ShowSnapshot puts the screenshot on its picture and shows it; its buttons'
+/// clicks reach the object's OnSnapshotButtonClick receivers while UIButton.current names the
+/// button.
+/// </summary>
+public class LBSnapshot : MonoBehaviour
+{
+	public static LBSnapshot Current { get; private set; }
+
+	void Awake()
+	{
+		Current = this;
+		foreach (UIButton button in GetComponentsInChildren<UIButton>(true))
+			button.onClick.Add(new EventDelegate(OnButtonClick));
+	}
+
+	void OnDestroy()
+	{
+		if (Current == this)
+			Current = null;
+	}
+
+	void OnButtonClick()
+	{
+		SendMessage("OnSnapshotButtonClick", SendMessageOptions.DontRequireReceiver);
+	}
+
+	public void ShowSnapshot(Texture2D texture)
+	{
+		gameObject.SetActive(true);
+		UITexture picture = GetComponentInChildren<UITexture>(true);
+		if (picture != null)
+			picture.mainTexture = texture;
+	}
+}
