@@ -143,10 +143,11 @@ public class UIButton : MonoBehaviour
 
     protected virtual void OnClick()
     {
-        if (!enabled || current != null) return;
+        if (!enabled) return;
+        UIButton previous = current;
         current = this;
         try { EventDelegate.Execute(onClick); }
-        finally { current = null; }
+        finally { current = previous; }
     }
 }
 
