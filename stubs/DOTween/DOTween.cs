@@ -125,7 +125,13 @@ namespace DG.Tweening
         internal static void Update(float scaled, float unscaled)
         {
             foreach (Tween t in sTweens.ToArray())
-                if (!t.Step(t.independentUpdate ? unscaled : scaled)) sTweens.Remove(t);
+            {
+                bool alive;
+                // As the library's safe mode does, a tween whose target has gone is killed with a warning.
+                try { alive = t.Step(t.independentUpdate ? unscaled : scaled); }
+                catch (Exception e) { Debug.LogWarning("DOTween: a tween's target is gone, the tween is killed: " + e.Message); t.killed = true; alive = false; }
+                if (!alive) sTweens.Remove(t);
+            }
             sTweens.RemoveAll(t => t.killed);
         }
 
