@@ -1,0 +1,119 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class StoreTests : StandInTest
+{
+    /// <summary>A store that answers every purchase paid, in place of the stand-in's until disposed.</summary>
+    sealed class PaidBilling : IWJBilling, IDisposable
+    {
+        readonly IWJBilling mWas = WJPlugin.Billing;
+        public PaidBilling() { WJPlugin.Billing = this; }
+        public void Purchase(string iapId, Action<bool> done) { done(true); }
+        public void Restore(Action<List<string>> done) { done(new List<string>()); }
+        public List<object> Products() { return new List<object>(); }
+        public void Dispose() { WJPlugin.Billing = mWas; }
+    }
+
+    int mPurchasedEvents;
+    void CountPurchased() { mPurchasedEvents++; }
+
+    static void ClickBuy(Store store, string key)
+    {
+        store.gameObject.FindGameObjectByName(key).FindGameObjectByName("buy").SendMessage("OnClick");
+    }
+
+    [Fact(Skip = StandInBugs.SendMessageWithoutValue)]
+    public void AnUnpaidPurchaseRecordsNothing()
+    {
+        Store store = Screens.BuildStore("CarWash");
+        string iapId = StoreTemplate.Tem("CarWash").IapId;
+        Store.OnStorePurchasedCallback += CountPurchased;
+        try
+        {
+            ClickBuy(store, "CarWash");
+        }
+        finally { Store.OnStorePurchasedCallback -= CountPurchased; }
+
+        Assert.Contains("InAppPurchaseResult(" + iapId + ", failed)", WJPlugin.Calls);
+        Assert.False(WJUtils.IsInAppPurchased(iapId));
+        Assert.Equal(0, mPurchasedEvents);
+    }
+
+    [Fact(Skip = StandInBugs.SendMessageWithoutValue)]
+    public void APaidPurchaseRecordsTheIdRaisesThePurchasedEventAndShowsTheRowBought()
+    {
+        Store store = Screens.BuildStore("CarWash", "Diaper");
+        GameObject row = store.gameObject.FindGameObjectByName("CarWash");
+        Store.OnStorePurchasedCallback += CountPurchased;
+        try
+        {
+            using (new PaidBilling())
+                ClickBuy(store, "CarWash");
+        }
+        finally { Store.OnStorePurchasedCallback -= CountPurchased; }
+
+        Assert.True(WJUtils.IsInAppPurchased(StoreTemplate.Tem("CarWash").IapId));
+        Assert.False(WJUtils.IsInAppPurchased(StoreTemplate.Tem("Diaper").IapId));
+        Assert.Equal(1, mPurchasedEvents);
+
+        UnityStandIn.Frame();
+        Assert.True(row.FindGameObjectByName("Purchased").activeSelf);
+        Assert.False(row.FindGameObjectByName("buy").activeSelf);
+
+        // One item bought leaves the store open.
+        UnityStandIn.Advance(3f);
+        Assert.True(store != null && store.gameObject.activeSelf);
+        Assert.Empty(UnityStandIn.Exceptions);
+    }
+
+    [Fact(Skip = StandInBugs.SendMessageWithoutValue)]
+    public void BuyingEverythingClosesTheStoreTwoSecondsLater()
+    {
+        new GameObject("PBase");
+        Store store = Screens.BuildStore("GetAll", "CarWash");
+        using (new PaidBilling())
+            ClickBuy(store, "GetAll");
+        Assert.True(Common.IsInAppPurchased());
+
+        UnityStandIn.Advance(1.9f);
+        Assert.True(store != null && store.gameObject.activeSelf);
+        UnityStandIn.Advance(1f);
+        Assert.True(store == null);
+        Assert.Empty(UnityStandIn.Exceptions);
+    }
+
+    [Fact]
+    public void ARestoreRefreshesTheStoreOnlyWhenItRestoredSomething()
+    {
+        Store store = Screens.BuildStore("CarWash");
+        Store.OnStorePurchasedCallback += CountPurchased;
+        try
+        {
+            store.OnNotifyIapCallback(Store.RESTORE_TAG, StoreTemplate.Tem("CarWash").IapId);
+            Assert.Equal(0, mPurchasedEvents);
+            store.OnNotifyIapCallback(Store.RESTORE_TAG, "R");
+            Assert.Equal(1, mPurchasedEvents);
+        }
+        finally { Store.OnStorePurchasedCallback -= CountPurchased; }
+    }
+
+    [Fact]
+    public void DirtyRefreshesTheRowOnceOnTheNextFrame()
+    {
+        Store store = Screens.BuildStore("CarWash");
+        StoreItem row = store.StoreItems[0];
+        UILabel price = row.gameObject.FindComponent<UILabel>("Price");
+
+        row.Dirty();
+        row.Dirty();
+        Assert.Equal(string.Empty, price.text);
+        UnityStandIn.Frame();
+        Assert.Equal(Common.GetProductPriceByIapId(StoreTemplate.Tem("CarWash").IapId), price.text);
+
+        price.text = string.Empty;
+        UnityStandIn.Frame();
+        Assert.Equal(string.Empty, price.text);
+    }
+}
