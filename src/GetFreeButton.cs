@@ -44,8 +44,8 @@ public class GetFreeButton : MonoBehaviour
 	// Use this for initialization
 	void Start () 
     {
-        // The unlocked flag is read once; later progress is taken from the count key, so this flag
-        // only stops OnClickGet from running twice.
+        // The unlocked flag is read once and set again by OnClickGet; it stops OnClickGet from
+        // running twice.
         mIsGetFree = PlayerPrefs.GetInt("VIDEO_" + Template.key + "_GetFree", 0) == 1 ? true : false;
 
         this.transform.localPosition = new Vector3(0, -60, 0);
@@ -151,6 +151,7 @@ public class GetFreeButton : MonoBehaviour
         Common.PlaySoundEffect("Common:button");
 
         GetUnlock();
+        mIsGetFree = true;
 
         Common.PlaySoundEffect("P040:yeah");
 

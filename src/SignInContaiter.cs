@@ -103,7 +103,7 @@ public class SignInContaiter : MonoBehaviour
         {
             button.gameObject.SetActive(false);
             OnButtonClicked();
-            Common.PlaySoundEffect("Common: button");
+            Common.PlaySoundEffect("Common:button");
         }));
     }
 

@@ -68,7 +68,7 @@ public class CoinsLevelTests : StandInTest
         return level;
     }
 
-    [Fact(Skip = StandInBugs.SendMessageWithoutValue)]
+    [Fact]
     public void BuyingByCoinSpendsTheCostDressesThePandaAndCloses()
     {
         int cost = ScrollItemTemplate.Tem("Tshirt_06").Costed;

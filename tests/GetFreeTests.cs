@@ -56,6 +56,9 @@ public class GetFreeTests : StandInTest
             Assert.Equal(1, mGetFreeEvents);
 
             UnityStandIn.Advance(3f);
+            // Another video closing restarts the poll; the item is not got again.
+            getFree.OnNotityGetFree();
+            UnityStandIn.Advance(1.1f);
             Assert.Equal(1, mGetFreeEvents);
         }
         finally { GetFreeButton.OnGetFreeCallback -= CountGetFree; }

@@ -35,10 +35,3 @@ static class Screens
         return store;
     }
 }
-
-/// <summary>Faults of the stand-ins that keep tests out of the run until they are mended.</summary>
-static class StandInBugs
-{
-    public const string SendMessageWithoutValue =
-        "Stand-in fault: SendMessage(\"OnClick\") without a value never reaches a parameterless OnClick (stubs/UnityEngine/UnityStandIn.cs CallMessage, line 179)";
-}

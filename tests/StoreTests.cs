@@ -24,7 +24,7 @@ public class StoreTests : StandInTest
         store.gameObject.FindGameObjectByName(key).FindGameObjectByName("buy").SendMessage("OnClick");
     }
 
-    [Fact(Skip = StandInBugs.SendMessageWithoutValue)]
+    [Fact]
     public void AnUnpaidPurchaseRecordsNothing()
     {
         Store store = Screens.BuildStore("CarWash");
@@ -41,7 +41,7 @@ public class StoreTests : StandInTest
         Assert.Equal(0, mPurchasedEvents);
     }
 
-    [Fact(Skip = StandInBugs.SendMessageWithoutValue)]
+    [Fact]
     public void APaidPurchaseRecordsTheIdRaisesThePurchasedEventAndShowsTheRowBought()
     {
         Store store = Screens.BuildStore("CarWash", "Diaper");
@@ -68,7 +68,7 @@ public class StoreTests : StandInTest
         Assert.Empty(UnityStandIn.Exceptions);
     }
 
-    [Fact(Skip = StandInBugs.SendMessageWithoutValue)]
+    [Fact]
     public void BuyingEverythingClosesTheStoreTwoSecondsLater()
     {
         new GameObject("PBase");

@@ -174,14 +174,12 @@ namespace UnityEngine
         /// <summary>Calls a message by name with no argument or one, as Unity does; false where the type has none.</summary>
         internal static bool CallMessage(MonoBehaviour mb, string name, object arg, bool optionalArg)
         {
-            MethodInfo m = null;
-            object[] args = null;
-            if (arg != null || !optionalArg) m = FindMessage(mb.GetType(), name, arg == null ? 0 : 1);
-            if (m != null && arg != null) args = new object[] { arg };
+            MethodInfo m = FindMessage(mb.GetType(), name, arg == null ? 0 : 1);
+            object[] args = arg == null ? null : new object[] { arg };
             if (m == null && optionalArg)
             {
                 m = FindMessage(mb.GetType(), name, arg == null ? 1 : 0);
-                if (m != null && arg == null) args = new object[] { DefaultOf(m.GetParameters()[0].ParameterType) };
+                args = m != null && arg == null ? new object[] { DefaultOf(m.GetParameters()[0].ParameterType) } : null;
             }
             if (m == null) return false;
             try
