@@ -5,17 +5,6 @@ using Xunit;
 
 public class StoreTests : StandInTest
 {
-    /// <summary>A store that answers every purchase paid, in place of the stand-in's until disposed.</summary>
-    sealed class PaidBilling : IWJBilling, IDisposable
-    {
-        readonly IWJBilling mWas = WJPlugin.Billing;
-        public PaidBilling() { WJPlugin.Billing = this; }
-        public void Purchase(string iapId, Action<bool> done) { done(true); }
-        public void Restore(Action<List<string>> done) { done(new List<string>()); }
-        public List<object> Products() { return new List<object>(); }
-        public void Dispose() { WJPlugin.Billing = mWas; }
-    }
-
     int mPurchasedEvents;
     void CountPurchased() { mPurchasedEvents++; }
 
