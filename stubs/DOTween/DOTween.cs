@@ -32,7 +32,6 @@ namespace DG.Tweening
         internal TweenCallback onPlay, onUpdate, onComplete;
 
         public bool IsActive() { return !killed; }
-        public bool IsPlaying() { return !killed && started; }
         public void Kill(bool complete = false) { if (complete) Complete(); else killed = true; }
 
         /// <summary>Sends the tween to its end value, calls OnComplete and kills it.</summary>

@@ -127,7 +127,6 @@ public class EventDelegate
         foreach (EventDelegate d in list.ToArray()) d.Execute();
     }
 
-    public static void Add(List<EventDelegate> list, Callback callback) { list.Add(new EventDelegate(callback)); }
 }
 
 /// <summary>Runs onClick when NGUI sends it the OnClick message, while enabled.</summary>
@@ -138,8 +137,6 @@ public class UIButton : MonoBehaviour
     public Color hover = Color.white;
     public Color pressed = Color.white;
     public Color disabledColor = Color.white;
-
-    public bool isEnabled { get { return enabled; } set { enabled = value; } }
 
     protected virtual void OnClick()
     {
@@ -161,7 +158,6 @@ public class UICamera : MonoBehaviour
         public Vector2 pos, lastPos, delta, totalDelta;
         public GameObject current, last, pressed, dragged;
         public bool touchBegan = true, pressStarted, dragStarted;
-        public float pressTime;
     }
 
     public delegate void VectorDelegate(GameObject go, Vector2 delta);

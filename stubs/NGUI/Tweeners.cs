@@ -13,8 +13,6 @@ public abstract class UITweener : MonoBehaviour
     float mFactor, mDelayLeft = -1f;
     bool mForward = true;
 
-    public float tweenFactor { get { return mFactor; } }
-
     void Update()
     {
         if (mDelayLeft < 0f) mDelayLeft = delay;

@@ -15,7 +15,6 @@ namespace UnityEngine
         public float sqrMagnitude { get { return x * x + y * y; } }
         public Vector2 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
         public void Set(float newX, float newY) { x = newX; y = newY; }
-        public static float Distance(Vector2 a, Vector2 b) { return (a - b).magnitude; }
         public static float Dot(Vector2 a, Vector2 b) { return a.x * b.x + a.y * b.y; }
         public static float Angle(Vector2 from, Vector2 to)
         {
@@ -56,8 +55,6 @@ namespace UnityEngine
         {
             return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
         }
-        public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
-        public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return LerpUnclamped(a, b, t); }
         public static Vector3 LerpUnclamped(Vector3 a, Vector3 b, float t) { return a + (b - a) * t; }
         public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
@@ -279,7 +276,6 @@ namespace UnityEngine
         public static Color blue { get { return new Color(0, 0, 1, 1); } }
         public static Color white { get { return new Color(1, 1, 1, 1); } }
         public static Color black { get { return new Color(0, 0, 0, 1); } }
-        public static Color clear { get { return new Color(0, 0, 0, 0); } }
         public static Color LerpUnclamped(Color x, Color y, float t)
         {
             return new Color(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t);
@@ -314,13 +310,10 @@ namespace UnityEngine
         public const float Rad2Deg = 180f / PI;
         public static float Min(float a, float b) { return a < b ? a : b; }
         public static int Min(int a, int b) { return a < b ? a : b; }
-        public static float Max(float a, float b) { return a > b ? a : b; }
-        public static int Max(int a, int b) { return a > b ? a : b; }
         public static float Abs(float f) { return Math.Abs(f); }
         public static int Abs(int f) { return Math.Abs(f); }
         public static float Sin(float f) { return (float)Math.Sin(f); }
         public static float Cos(float f) { return (float)Math.Cos(f); }
-        public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
         public static float Clamp(float v, float min, float max) { return v < min ? min : (v > max ? max : v); }
         public static float Clamp01(float v) { return Clamp(v, 0f, 1f); }
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
@@ -330,10 +323,8 @@ namespace UnityEngine
     public static class Random
     {
         static System.Random sRandom = new System.Random();
-        public static void InitState(int seed) { sRandom = new System.Random(seed); }
         public static int Range(int min, int max) { return max <= min ? min : sRandom.Next(min, max); }
         public static float Range(float min, float max) { return min + (float)sRandom.NextDouble() * (max - min); }
-        public static float value { get { return (float)sRandom.NextDouble(); } }
     }
 
     public struct LayerMask

@@ -42,15 +42,12 @@ namespace UnityEngine
             if (go != null) go.transform.root.gameObject.mKeepOnLoad = true;
         }
 
-        public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
-        public static Object Instantiate(Object original) { return Instantiate(original, null); }
-        public static Object Instantiate(Object original, Transform parent)
+        public static Object Instantiate(Object original)
         {
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject source = original as GameObject ?? (original as Component)?.gameObject;
             if (source == null) return original;
-            GameObject clone = GameObject.Clone(source, parent);
+            GameObject clone = GameObject.Clone(source, null);
             if (original is Component) return clone.GetComponent(original.GetType());
             return clone;
         }
@@ -194,12 +191,6 @@ namespace UnityEngine
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
         public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.DontRequireReceiver)
-        {
-            SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-            foreach (Transform child in mTransform.mChildren.ToArray())
-                if (child.gameObject.activeInHierarchy) child.gameObject.BroadcastMessage(methodName, value, options);
-        }
 
         internal static GameObject Clone(GameObject source, Transform parent)
         {
@@ -272,7 +263,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return mGameObject.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return mGameObject.GetComponentInParent<T>(); }
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { mGameObject.SendMessage(methodName, value, options); }
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.DontRequireReceiver) { mGameObject.BroadcastMessage(methodName, value, options); }
     }
 
     public class Transform : Component, IEnumerable
@@ -290,8 +280,6 @@ namespace UnityEngine
         public Transform root { get { Transform t = this; while (t.mParent != null) t = t.mParent; return t; } }
         public int childCount { get { return mChildren.Count; } }
         public Transform GetChild(int index) { return mChildren[index]; }
-        public int GetSiblingIndex() { return mParent == null ? UnityStandIn.sRoots.IndexOf(gameObject) : mParent.mChildren.IndexOf(this); }
-        public void SetAsLastSibling() { if (mParent != null) { mParent.mChildren.Remove(this); mParent.mChildren.Add(this); } }
         public IEnumerator GetEnumerator() { return mChildren.ToArray().GetEnumerator(); }
 
         public void SetParent(Transform p) { SetParent(p, true); }
@@ -338,7 +326,6 @@ namespace UnityEngine
             }
             return t;
         }
-        public Transform FindChild(string path) { return Find(path); }
         public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.mParent) if (t == p) return true; return false; }
 
         public Vector3 localPosition { get { return mLocalPosition; } set { mLocalPosition = value; } }
@@ -378,8 +365,6 @@ namespace UnityEngine
         public Vector3 lossyScale { get { return mParent == null ? mLocalScale : Vector3.Scale(mParent.lossyScale, mLocalScale); } }
         public Vector3 TransformPoint(Vector3 p) { return localToWorldMatrix.MultiplyPoint(p); }
         public Vector3 InverseTransformPoint(Vector3 p) { return worldToLocalMatrix.MultiplyPoint(p); }
-        public Vector3 right { get { return rotation * Vector3.right; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
     }
 
     public class Behaviour : Component
@@ -405,8 +390,6 @@ namespace UnityEngine
         internal readonly float mSeconds;
         public WaitForSeconds(float seconds) { mSeconds = seconds; }
     }
-
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
 
     public sealed class Coroutine : YieldInstruction
     {
@@ -445,7 +428,6 @@ namespace UnityEngine
         public void StopCoroutine(Coroutine routine) { if (routine != null) { routine.mDone = true; mCoroutines.Remove(routine); } }
         public void StopAllCoroutines() { foreach (Coroutine c in mCoroutines) c.mDone = true; mCoroutines.Clear(); }
 
-        public static void print(object message) { Debug.Log(message); }
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
@@ -465,6 +447,4 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class HideInInspector : Attribute { }
 
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class SerializeField : Attribute { }
 }

@@ -85,9 +85,6 @@ namespace UnityEngine
         public Vector2[] uv = new Vector2[0];
         public int[] triangles = new int[0];
         public int vertexCount { get { return vertices.Length; } }
-        public void RecalculateBounds() { }
-        public void RecalculateNormals() { }
-        public void Clear() { vertices = new Vector3[0]; uv = new Vector2[0]; triangles = new int[0]; }
     }
 
     public class MeshFilter : Component
@@ -99,9 +96,7 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public Material material = new Material((Shader)null);
-        public Material sharedMaterial { get { return material; } set { material = value; } }
         public bool enabled = true;
-        public int sortingOrder;
     }
 
     public class MeshRenderer : Renderer { }
@@ -150,7 +145,6 @@ namespace UnityEngine
         public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) { hit = new RaycastHit(); return false; }
         public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask) { hit = new RaycastHit(); return false; }
         public static RaycastHit[] RaycastAll(Ray ray) { return new RaycastHit[0]; }
-        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask) { return new RaycastHit[0]; }
     }
 
     public class Sprite : Object

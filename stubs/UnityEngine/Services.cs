@@ -16,10 +16,8 @@ namespace UnityEngine
         public static float time { get; private set; }
         /// <summary>The frame's scaled time, or the fixed step inside FixedUpdate.</summary>
         public static float deltaTime { get { return sInFixedStep ? fixedDeltaTime : sDeltaTime; } }
-        public static float unscaledTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
-        public static int frameCount { get; private set; }
         public static float timeScale { get; set; } = 1f;
         public static float fixedDeltaTime { get; set; } = 0.02f;
 
@@ -29,9 +27,7 @@ namespace UnityEngine
             sDeltaTime = dt * timeScale;
             time += sDeltaTime;
             sFixedAccumulator += sDeltaTime;
-            unscaledTime += dt;
             realtimeSinceStartup += dt;
-            frameCount++;
         }
         /// <summary>True while another fixed step of game time has passed since the last one.</summary>
         internal static bool TakeFixedStep()
@@ -45,15 +41,12 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            time = sDeltaTime = sFixedAccumulator = unscaledTime = unscaledDeltaTime = realtimeSinceStartup = 0f;
+            time = sDeltaTime = sFixedAccumulator = unscaledDeltaTime = realtimeSinceStartup = 0f;
             sInFixedStep = false;
-            frameCount = 0;
             timeScale = 1f;
             fixedDeltaTime = 0.02f;
         }
     }
-
-    public enum LogType { Error, Assert, Warning, Log, Exception }
 
     public static class Debug
     {
@@ -63,7 +56,6 @@ namespace UnityEngine
         public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
         public static void LogError(object message, Object context) { LogError(message); }
-        public static void LogException(Exception e) { LogError(e); }
         public static void DrawLine(Vector3 start, Vector3 end) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
@@ -88,7 +80,6 @@ namespace UnityEngine
                     if (parts.Length != 3) continue;
                     string key = Unescape(parts[1]), value = Unescape(parts[2]);
                     if (parts[0] == "i") sValues[key] = int.Parse(value);
-                    else if (parts[0] == "f") sValues[key] = float.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
                     else sValues[key] = value;
                 }
                 return sValues;
@@ -96,13 +87,9 @@ namespace UnityEngine
         }
 
         public static int GetInt(string key, int defaultValue = 0) { object v; return Values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
-        public static float GetFloat(string key, float defaultValue = 0f) { object v; return Values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue; }
         public static string GetString(string key, string defaultValue = "") { object v; return Values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
         public static void SetInt(string key, int value) { Values[key] = value; }
-        public static void SetFloat(string key, float value) { Values[key] = value; }
         public static void SetString(string key, string value) { Values[key] = value ?? string.Empty; }
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void DeleteKey(string key) { Values.Remove(key); }
         public static void DeleteAll() { Values.Clear(); }
 
         public static void Save()
@@ -111,8 +98,8 @@ namespace UnityEngine
             StringBuilder sb = new StringBuilder();
             foreach (KeyValuePair<string, object> e in Values)
             {
-                string kind = e.Value is int ? "i" : (e.Value is float ? "f" : "s");
-                string text = e.Value is float ? ((float)e.Value).ToString("R", System.Globalization.CultureInfo.InvariantCulture) : e.Value.ToString();
+                string kind = e.Value is int ? "i" : "s";
+                string text = e.Value.ToString();
                 sb.Append(kind).Append('\t').Append(Escape(e.Key)).Append('\t').Append(Escape(text)).Append('\n');
             }
             File.WriteAllText(FilePath, sb.ToString(), Encoding.UTF8);
@@ -146,11 +133,7 @@ namespace UnityEngine
             }
         }
         public static bool isPlaying { get { return true; } }
-        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-        public static int targetFrameRate { get; set; } = -1;
     }
-
-    public enum RuntimePlatform { Android, IPhonePlayer }
 
     /// <summary>A fixed 1920x1080 screen.</summary>
     public static class Screen
@@ -165,8 +148,6 @@ namespace UnityEngine
     public static class Input
     {
         public static bool GetKeyUp(KeyCode key) { return false; }
-        public static bool GetKeyDown(KeyCode key) { return false; }
-        public static bool GetKey(KeyCode key) { return false; }
     }
 
     /// <summary>Nothing is shipped: a prefab is not found (null), a clip or texture is a blank placeholder.</summary>
@@ -196,9 +177,7 @@ namespace UnityEngine
         public AudioClip clip;
         public bool loop;
         public bool playOnAwake = true;
-        public bool mute;
         public float volume = 1f;
-        public float pitch = 1f;
         public float minDistance = 1f;
         public float maxDistance = 500f;
         public AudioRolloffMode rolloffMode;
@@ -234,9 +213,6 @@ namespace UnityEngine
         }
         public Color backgroundColor;
         public Rect rect = new Rect(0, 0, 1, 1);
-        public float orthographicSize = 1f;
-        public bool orthographic = true;
-        public int cullingMask = -1;
         public float depth;
         public float nearClipPlane = -10f;
         public float farClipPlane = 10f;
