@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// The photo panel: ShowSnapshot puts the screenshot on its picture and shows it; its buttons'
-/// clicks reach the object's OnSnapshotButtonClick receivers while UIButton.current names the
-/// button.
+/// The photo panel, hidden until ShowSnapshot puts the screenshot on its picture and shows it;
+/// its buttons' clicks reach the object's OnSnapshotButtonClick receivers while UIButton.current
+/// names the button, and "ButtonClose" hides it again.
 /// </summary>
 public class LBSnapshot : MonoBehaviour
 {
@@ -14,6 +14,7 @@ public class LBSnapshot : MonoBehaviour
 		Current = this;
 		foreach (UIButton button in GetComponentsInChildren<UIButton>(true))
 			button.onClick.Add(new EventDelegate(OnButtonClick));
+		gameObject.SetActive(false);
 	}
 
 	void OnDestroy()
@@ -25,6 +26,8 @@ public class LBSnapshot : MonoBehaviour
 	void OnButtonClick()
 	{
 		SendMessage("OnSnapshotButtonClick", SendMessageOptions.DontRequireReceiver);
+		if (UIButton.current.name == "ButtonClose")
+			gameObject.SetActive(false);
 	}
 
 	public void ShowSnapshot(Texture2D texture)
