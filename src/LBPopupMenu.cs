@@ -50,7 +50,7 @@ public class LBPopupMenu : MonoBehaviour
 			OnOpenMenu();
 	}
 
-	/// <summary>Closes the menu; animated is how the buttons go, which draws nothing different here.</summary>
+	/// <summary>Closes the menu and raises OnCloseMenu.</summary>
 	public void CloseMenu(bool animated)
 	{
 		if (!IsOpen)

@@ -31,14 +31,15 @@ public static class WJNGUITools
 		return scrollView.movement == UIScrollView.Movement.Vertical ? scrollView.verticalScrollBar : scrollView.horizontalScrollBar;
 	}
 
-	/// <summary>A sprite child of parent, pixel-perfect, with a collider and a UIButton.</summary>
+	/// <summary>A button child of parent (a collider the sprite's size and a UIButton) whose first child is the sprite, pixel-perfect.</summary>
 	public static GameObject AddButton(GameObject parent, UIAtlas atlas, string spriteName)
 	{
-		UISprite sprite = NGUITools.AddSprite(parent, atlas, spriteName);
+		GameObject button = NGUITools.AddChild(parent);
+		UISprite sprite = NGUITools.AddSprite(button, atlas, spriteName);
 		sprite.MakePixelPerfect();
-		NGUITools.AddWidgetCollider(sprite.gameObject);
-		sprite.gameObject.AddComponent<UIButton>();
-		return sprite.gameObject;
+		button.AddComponent<BoxCollider>().size = new Vector3(sprite.width, sprite.height, 0f);
+		button.AddComponent<UIButton>();
+		return button;
 	}
 
 	/// <summary>Fades every widget under root to nothing over duration; with destroyWhenDone root goes afterwards.</summary>

@@ -186,4 +186,35 @@ public class CoinsLevelTests : StandInTest
         Assert.Equal("5", level.gameObject.FindComponent<UILabel>("LevelLabel").text);
         Assert.Empty(UnityStandIn.Exceptions);
     }
+
+    [Fact]
+    public void TheAchievementsPopupShowsAWonAwardWonAndAnotherLocked()
+    {
+        Progress.AchievedAward("award_01");
+        GameObject go = new GameObject("Achievement");
+        GameObject content = Screens.Child(go, "content", typeof(UIWidget));
+        Screens.Child(go, "mask", typeof(UISprite));
+        Screens.Child(go, "star_achievement", typeof(ParticleSystem));
+        Screens.Child(go, "button_next", typeof(UIButton), typeof(UIAnchor));
+        Screens.Child(go, "button_home", typeof(UIButton), typeof(UIAnchor));
+        foreach (string award in new[] { "award_01", "award_02" })
+        {
+            GameObject item = Screens.Child(content, award);
+            Screens.Child(item, "shadow", typeof(UIButton));
+            Screens.Child(item, "award", typeof(UISprite));
+            Screens.Child(Screens.Child(item, "star"), "levelLabel", typeof(UILabel));
+            item.AddComponent<AchieveItem>();
+        }
+        go.AddComponent<Achievement>();
+        UnityStandIn.Advance(1f);
+
+        Assert.Equal(0f, Time.timeScale);
+        GameObject won = go.FindGameObjectByName("award_01"), locked = go.FindGameObjectByName("award_02");
+        Assert.True(won.FindGameObjectByName("award").activeSelf);
+        Assert.False(won.FindGameObjectByName("shadow").activeSelf);
+        Assert.False(locked.FindGameObjectByName("award").activeSelf);
+        Assert.True(locked.FindGameObjectByName("shadow").activeSelf);
+        Assert.True(locked.FindGameObjectByName("star").activeSelf);
+        Assert.Empty(UnityStandIn.Exceptions);
+    }
 }

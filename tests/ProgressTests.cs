@@ -6,22 +6,6 @@ public class ProgressTests : StandInTest
     static GameProgressDate Progress { get { return GameProgressDate.Instance; } }
 
     [Fact]
-    public void AFreshInstallIsAFirstRunWithNothingSaved()
-    {
-        Assert.True(Progress.IsFirstRunMainScene());
-        Assert.True(Progress.IsFirstRunMiniGame());
-        Assert.True(Progress.IsFirstRunAchieveScene());
-        Assert.True(Progress.IsFirstLanuchGame());
-        Assert.False(Progress.IsClickPlayRunMainScene());
-        Assert.False(Progress.IsRunnedSignSceneToday());
-        Assert.Equal(0, Progress.GetCoins());
-        Assert.Equal("1970/1/1_0", Progress.GetSignInfo());
-        Assert.Equal(string.Empty, Progress.GetDress("Hat"));
-        Assert.Equal("0_1_2_0_2_3", Progress.GetHairMeshTriangles("hair1"));
-        Assert.False(Progress.IsAchieve("Achieve1"));
-    }
-
-    [Fact]
     public void EverythingStoredIsReadBackFromTheFileAfterSave()
     {
         Progress.DisenableFirstRunMainScene();

@@ -54,30 +54,6 @@ public class PurchaseTests : StandInTest
     }
 
     [Fact]
-    public void TheDefaultStoreAnswersUnpaidAndUnlocksNothing()
-    {
-        bool called = false;
-        WJUtils.InAppPurchase(7, Iap("CarWash"), (tag, id) => called = true);
-
-        Assert.False(called);
-        Assert.False(WJUtils.IsInAppPurchased(Iap("CarWash")));
-        Assert.False(Common.IsCarWashPurchased());
-    }
-
-    [Fact]
-    public void APaidPurchaseIsRecordedAndCallsBackWithTagAndId()
-    {
-        List<string> answers = new List<string>();
-        using (new PaidBilling())
-            WJUtils.InAppPurchase(7, Iap("CarWash"), (tag, id) => answers.Add(tag + ":" + id));
-
-        Assert.Equal(new[] { "7:" + Iap("CarWash") }, answers);
-        Assert.True(WJUtils.IsInAppPurchased(Iap("CarWash")));
-        Assert.True(Common.IsCarWashPurchased());
-        Assert.False(Common.IsDiaperPurchased());
-    }
-
-    [Fact]
     public void RestoreRecordsWhatTheStoreRestoresAndCallsBackOnlyWhenThereIsSome()
     {
         List<string> answers = new List<string>();

@@ -89,20 +89,18 @@ public class StoreTests : StandInTest
     }
 
     [Fact]
-    public void DirtyRefreshesTheRowOnceOnTheNextFrame()
+    public void AfterItsFirstFrameTheStoreShowsTheBoughtRowBoughtAndTheOthersPricedAndBuyable()
     {
-        Store store = Screens.BuildStore("CarWash");
-        StoreItem row = store.StoreItems[0];
-        UILabel price = row.gameObject.FindComponent<UILabel>("Price");
+        WJUtils.SetInAppPurchased(StoreTemplate.Tem("CarWash").IapId, true);
+        Store store = Screens.BuildStore("CarWash", "Diaper");
 
-        row.Dirty();
-        row.Dirty();
-        Assert.Equal(string.Empty, price.text);
-        UnityStandIn.Frame();
-        Assert.Equal(Common.GetProductPriceByIapId(StoreTemplate.Tem("CarWash").IapId), price.text);
-
-        price.text = string.Empty;
-        UnityStandIn.Frame();
-        Assert.Equal(string.Empty, price.text);
+        GameObject bought = store.gameObject.FindGameObjectByName("CarWash");
+        Assert.True(bought.FindGameObjectByName("Purchased").activeSelf);
+        Assert.False(bought.FindGameObjectByName("buy").activeSelf);
+        GameObject other = store.gameObject.FindGameObjectByName("Diaper");
+        Assert.False(other.FindGameObjectByName("Purchased").activeSelf);
+        Assert.True(other.FindGameObjectByName("buy").activeSelf);
+        Assert.Equal(Common.GetProductPriceByIapId(StoreTemplate.Tem("Diaper").IapId), other.FindComponent<UILabel>("Price").text);
+        Assert.Equal(StoreTemplate.Tem("Diaper").Icon, other.FindComponent<UISprite>("icon").spriteName);
     }
 }

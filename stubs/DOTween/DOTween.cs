@@ -126,9 +126,15 @@ namespace DG.Tweening
             foreach (Tween t in sTweens.ToArray())
             {
                 bool alive;
-                // As the library's safe mode does, a tween whose target has gone is killed with a warning.
+                // A tween whose target has gone is killed with a warning; any other exception, the
+                // game's callbacks' included, kills the tween and is reported as a message's is.
                 try { alive = t.Step(t.independentUpdate ? unscaled : scaled); }
-                catch (Exception e) { Debug.LogWarning("DOTween: a tween's target is gone, the tween is killed: " + e.Message); t.killed = true; alive = false; }
+                catch (Exception e)
+                {
+                    t.killed = true; alive = false;
+                    if (e is MissingReferenceException || (t.target is UnityEngine.Object && (UnityEngine.Object)t.target == null)) Debug.LogWarning("DOTween: a tween's target is gone, the tween is killed: " + e.Message);
+                    else UnityStandIn.Report(e);
+                }
                 if (!alive) sTweens.Remove(t);
             }
             sTweens.RemoveAll(t => t.killed);

@@ -68,6 +68,8 @@ namespace Holoville.HOTween
 
         static Tween Make(object target, PropertyInfo p, object end, float duration)
         {
+            if (end is Vector3 && p.PropertyType == typeof(Quaternion))
+                return DOTween.To(() => ((Quaternion)p.GetValue(target)).eulerAngles, v => p.SetValue(target, Quaternion.Euler(v)), (Vector3)end, duration);
             if (end is Vector3)
                 return DOTween.To(() => (Vector3)p.GetValue(target), v => p.SetValue(target, v), (Vector3)end, duration);
             if (end is Quaternion)

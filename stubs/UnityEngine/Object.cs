@@ -10,6 +10,13 @@ namespace UnityEngine
 {
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
+    /// <summary>Thrown, as Unity does, when a destroyed object is still used.</summary>
+    public class MissingReferenceException : Exception
+    {
+        internal MissingReferenceException(Object obj)
+            : base("The object of type '" + obj.GetType().Name + "' has been destroyed but you are still trying to access it.") { }
+    }
+
     public class Object
     {
         static int sNextId = 1;
@@ -122,11 +129,13 @@ namespace UnityEngine
 
         public T GetComponent<T>()
         {
+            if (mDestroyed) throw new MissingReferenceException(this);
             foreach (Component c in mComponents) if (c is T && !c.mDestroyed) return (T)(object)c;
             return default(T);
         }
         public Component GetComponent(Type type)
         {
+            if (mDestroyed) throw new MissingReferenceException(this);
             foreach (Component c in mComponents) if (type.IsInstanceOfType(c) && !c.mDestroyed) return c;
             return null;
         }
@@ -190,7 +199,6 @@ namespace UnityEngine
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 
         internal static GameObject Clone(GameObject source, Transform parent)
         {
@@ -263,6 +271,7 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return mGameObject.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return mGameObject.GetComponentInParent<T>(); }
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { mGameObject.SendMessage(methodName, value, options); }
+        public void SendMessage(string methodName, SendMessageOptions options) { mGameObject.SendMessage(methodName, null, options); }
     }
 
     public class Transform : Component, IEnumerable

@@ -48,11 +48,11 @@ namespace UnityEngine
         /// <summary>Drops what PlayerPrefs holds in memory, so that the next read comes from its file.</summary>
         public static void ReloadPlayerPrefs() { PlayerPrefs.Reload(); }
 
-        /// <summary>Runs frames of dt seconds until seconds of game time have passed.</summary>
+        /// <summary>Runs frames of dt seconds until seconds have passed, counted in unscaled time whatever Time.timeScale is.</summary>
         public static void Advance(float seconds, float dt = 1f / 60f)
         {
-            float end = Time.time + seconds;
-            while (Time.time < end - 1e-6f) Frame(Math.Min(dt, Math.Max(end - Time.time, 1e-4f) / Math.Max(Time.timeScale, 1e-6f)));
+            float end = Time.realtimeSinceStartup + seconds;
+            while (Time.realtimeSinceStartup < end - 1e-6f) Frame(Math.Min(dt, Math.Max(end - Time.realtimeSinceStartup, 1e-4f)));
         }
 
         /// <summary>One frame: Start, FixedUpdate for each fixed step passed, Update, Invoke, coroutines, LateUpdate, then destruction and scene loads.</summary>
@@ -193,7 +193,7 @@ namespace UnityEngine
 
         static object DefaultOf(Type t) { return t.IsValueType ? Activator.CreateInstance(t) : null; }
 
-        static void Report(Exception e)
+        internal static void Report(Exception e)
         {
             Exceptions.Add(e);
             Debug.LogError(e.ToString());
