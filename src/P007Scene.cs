@@ -88,11 +88,11 @@ public class P007Scene : PBaseScene
     #region 生命周期
     protected override void SuperAwake()
     {
+        mAdPos = Common.AdsPosition.Bottom;
         base.SuperAwake();
 
         Initialize();
         InitParticles();
-        mAdPos = Common.AdsPosition.Bottom;
     }
 
     protected override void SuperStart()
@@ -565,6 +565,7 @@ public class P007Scene : PBaseScene
                         sender.gameObject.SetActive(false);
                         StirBerry();
                     });
+            return true;
         }
         return isFinish;
     }
@@ -941,13 +942,17 @@ public class P007Scene : PBaseScene
         goDisappear.GetComponent<UITexture>().color = new Color(1f, 1f, 1f, (float)(1 - temp2));
 
         Debug.LogFormat("count = {0}", count);
-        // Completion fires only when count equals moveMaxTimes exactly. The caller stops the drag
-        // right after, so the coins and sound play once per stage.
+        // Completion fires only when count equals moveMaxTimes exactly. The coins and sound play
+        // once per stage: the berry stir fades two layers with one count, and its second call
+        // finds the stage already finished.
         if (count == moveMaxTimes)
         {
+            if (!isFinish)
+            {
+                Common.PlaySoundEffect("Effect:particle_coreect_1");
+                CreateGold(mBowlBottom.transform.localPosition);
+            }
             isFinish = true;
-            Common.PlaySoundEffect("Effect:particle_coreect_1");
-            CreateGold(mBowlBottom.transform.localPosition);
             goDisappear.SetActive(false);
         }
     }

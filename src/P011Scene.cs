@@ -57,14 +57,13 @@ public class P011Scene : PBaseScene
 
     protected override void SuperAwake()
     {
+        mAdPos = Common.AdsPosition.Bottom;
         base.SuperAwake();
 
         Initalize();
         // Must follow Initalize because it parents particles under the panda head and Others found
         // there.
         InitParticles();
-
-        mAdPos = Common.AdsPosition.Bottom;
     }
 
     protected override void SuperStart()

@@ -412,13 +412,14 @@ public class P013Scene : PBaseScene
 						mManager.GetComponent<MeshCollider>().sharedMesh = mesh;
 						Vector3 cutDelta = (endCutPos - startCutPos);/*切割方向矢量*/
 						Matrix4x4 matrix4X4 = Matrix4x4.identity;
-						// The rotated vector is only used for its direction. The sign of the cross
-						// product's z below decides which way each side's piece is pushed, so the
-						// two pieces always move apart in opposite directions along the same line.
-						matrix4X4.m00 = Mathf.Cos(90);
-						matrix4X4.m01 = Mathf.Sin(90);
-						matrix4X4.m10 = -Mathf.Sin(90);
-						matrix4X4.m11 = Mathf.Cos(90);
+						// The cut is turned 90 degrees, square to the cut, and used only for its
+						// direction. The sign of the cross product's z below decides which way each
+						// side's piece is pushed, so the two pieces always move apart in opposite
+						// directions along the same line.
+						matrix4X4.m00 = Mathf.Cos(90 * Mathf.Deg2Rad);
+						matrix4X4.m01 = Mathf.Sin(90 * Mathf.Deg2Rad);
+						matrix4X4.m10 = -Mathf.Sin(90 * Mathf.Deg2Rad);
+						matrix4X4.m11 = Mathf.Cos(90 * Mathf.Deg2Rad);
 						Vector4 preresult = new Vector4(cutDelta.x, cutDelta.y, cutDelta.z, 1);
 						preresult = matrix4X4 * preresult;
 						Vector3 offset = new Vector3(preresult.x, preresult.y, preresult.z);/*偏移方向矢量*/

@@ -30,9 +30,9 @@ public class P020Scene : PBaseScene
 
 	private GameObject mCoinManager;
 
-	private Transform mPandaOrigin;
+	private Vector3 mPandaOriginPosition, mPandaOriginScale;
 
-	private Transform mBedOrigin;
+	private Vector3 mBedOriginPosition, mBedOriginScale;
 
 	private ParticleSystem starButtonPs;
 
@@ -99,8 +99,10 @@ public class P020Scene : PBaseScene
 			child.gameObject.SetActive (false);
 		}
 
-		this.mPandaOrigin = this.mPanda.transform;
-		this.mBedOrigin = this.mBed.transform;
+		this.mPandaOriginPosition = this.mPanda.transform.localPosition;
+		this.mPandaOriginScale = this.mPanda.transform.localScale;
+		this.mBedOriginPosition = this.mBed.transform.localPosition;
+		this.mBedOriginScale = this.mBed.transform.localScale;
 
 		// A single FingerTip is shared by the whole scene and is reparented onto music notes
 		// later.
@@ -325,10 +327,10 @@ public class P020Scene : PBaseScene
 	protected void GameEnd ()
 	{
 		this.mFingerTip.EnableTip = false;
-		this.mPanda.transform.localPosition = this.mPandaOrigin.localPosition;
-		this.mPanda.transform.localScale = this.mPandaOrigin.localScale;
-		this.mBed.transform.localPosition = this.mBedOrigin.transform.localPosition;
-		this.mBed.transform.localScale = this.mBedOrigin.transform.localScale;
+		this.mPanda.transform.localPosition = this.mPandaOriginPosition;
+		this.mPanda.transform.localScale = this.mPandaOriginScale;
+		this.mBed.transform.localPosition = this.mBedOriginPosition;
+		this.mBed.transform.localScale = this.mBedOriginScale;
 		foreach (Transform child in this.mBackground.transform) {
 			child.gameObject.SetActive (false);
 		}

@@ -518,6 +518,7 @@ public class P021Scene : PBaseScene
             mShitCanvas.CanvasMaterial.SetTexture("_MainTex", mShitSaveTexture);
         }
         mShitCanvas.SetTargetTexture("UI/SceneTexture/p000_panda/panda_diaper_layer");
+        mTargetTexture = mShitCanvas.CanvasMaterial.GetTexture("_TargetTex");
 
         mShitCanvas.ClearDrawRender();
         return false;
@@ -577,8 +578,6 @@ public class P021Scene : PBaseScene
         {
             sender.GetComponent<BoxCollider>().enabled = false;
             CreateGold(mShitCanvas.transform.localPosition);
-            // mTargetTexture is still the one read in OnDragBVailBegin, because OnDragBottleBegin
-            // sets a new target texture but never reads it back.
             mShitCanvas.CanvasMaterial.SetTexture("_MainTex", mTargetTexture);
             isFinish = true;
         }

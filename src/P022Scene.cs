@@ -249,6 +249,7 @@ public class P022Scene : PBaseScene
 				Common.PlaySoundEffect ("P022:click_ding");
 				mToyFlowerClickCount++;
 				item.gameObject.SetActive (false);
+				toyFlowerList.Remove (item.gameObject);
 				CreateGold (item.transform.localPosition);
 				// The game ends once taps reach the child count. Each flower hides on its tap, so
 				// each counts once.
@@ -338,8 +339,6 @@ public class P022Scene : PBaseScene
 			return;
 		if (toyFlowerList.Count == 0)
 			return;
-		// The list is never trimmed, so the tip may land on a flower that is already collected and
-		// hidden.
 		int random = WJUtils.RandomInt (toyFlowerList.Count);
 		// The tip is reparented and reset to the flower's origin and unit scale, so it rides along
 		// with the moving flower.

@@ -77,7 +77,7 @@ public class P040Scene : PBaseScene
             // The collider is turned off on the first tap so the reward can't be collected twice
             // from this button.
             mCollectButton.GetComponent<BoxCollider>().enabled = false;
-            Common.PlaySoundEffect("Common: button");
+            Common.PlaySoundEffect("Common:button");
             mSignContaiter.OnButtonClicked();
         }));
 

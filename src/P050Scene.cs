@@ -155,8 +155,8 @@ public class P050Scene : PBaseScene
 
     public static void ChangeDays()
     {
-        // The count goes up only if the last sign-in was yesterday. Otherwise the streak restarts
-        // at 0.
+        // The saved count is the days signed in the streak, today's included. It goes up only if
+        // the last sign-in was yesterday; otherwise a new streak starts with today, count 1.
         if (System.DateTime.Today == SignInContaiter.mSignInfo.mTime.AddDays(1))
         {
             // After day 7 (count 6) the count wraps: (6+1)%7 = 0.
@@ -171,9 +171,9 @@ public class P050Scene : PBaseScene
         else
         {
             Singleton<GameProgressDate>.Instance.SaveSignInfo(System.DateTime.Today.Year + "/"
-                                                                                         + System.DateTime.Today.Month + "/" + System.DateTime.Today.Day + "_" + 0);
+                                                                                         + System.DateTime.Today.Month + "/" + System.DateTime.Today.Day + "_" + 1);
             Debug.Log("ChangeDays ===== false   ====== " + System.DateTime.Today.Year + "/"
-                                                                 + System.DateTime.Today.Month + "/" + System.DateTime.Today.Day + "_" + 0);
+                                                                 + System.DateTime.Today.Month + "/" + System.DateTime.Today.Day + "_" + 1);
         }
     }
 }

@@ -180,6 +180,8 @@ public abstract class PBaseScene : MonoBehaviour {
 		
 		CloseTheMultiTouch ();
 
+		AutoInitGameMenu ();
+
 		AutoInitSnapShot ();
 
 		AutoInitSnapShotWatermark();
@@ -832,12 +834,11 @@ public abstract class PBaseScene : MonoBehaviour {
 		
 		if (callBack != null)
 		{
-            // This overload ignores duration and always tweens over 2 seconds. It tweens UITexture
-            // colour from alpha 0 up to to.
+            // Tweens the UITexture colour from alpha 0 up to to over duration seconds.
             DOTween.ToAlpha(
                 () => { return go.GetComponent<UITexture>().color; },
 				x => { go.GetComponent<UITexture>().color = x; },
-                to, 2).OnComplete(delegate {
+                to, duration).OnComplete(delegate {
                     callBack();
                 });//透明度加上去
         }
@@ -845,7 +846,7 @@ public abstract class PBaseScene : MonoBehaviour {
 			DOTween.ToAlpha(
 				() => { return go.GetComponent<UITexture>().color; },
 				x => { go.GetComponent<UITexture>().color = x; },
-				to, 2);//透明度加上去
+				to, duration);//透明度加上去
 		}
 		
 	}

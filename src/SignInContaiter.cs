@@ -54,10 +54,7 @@ public class SignInContaiter : MonoBehaviour
     {
         string strCoinlabel = string.Empty;
         
-        string[] strArr = Singleton<GameProgressDate>.Instance.GetSignInfo().Split('_');
-        // This reads the raw saved count, not mSignInfo, so a broken streak still shows its old
-        // ticks here.
-        int days = int.Parse(strArr[1]);
+        int days = mSignInfo.mSignTimes;
         Debug.Log("days    ============== "+days);
         // The children must be named day_00 through day_06; the digit after the underscore picks
         // both the reward and the child index.
