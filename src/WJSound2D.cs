@@ -11,7 +11,6 @@ public static class WJSound2D
 	public class PlayingEffectInfo
 	{
 		public int Id;
-		public string Name;
 		public AudioSource Source;
 		public bool IsPaused;
 	}
@@ -51,7 +50,7 @@ public static class WJSound2D
 		source.loop = isLoop;
 		source.volume = volume;
 		source.PlayDelayed(delay);
-		PlayingEffectInfo info = new PlayingEffectInfo { Id = s_nextId++, Name = name, Source = source };
+		PlayingEffectInfo info = new PlayingEffectInfo { Id = s_nextId++, Source = source };
 		s_effects.Add(info.Id, info);
 		Debug.Log("WJSound2D.PlayEffect: " + name + (isLoop ? " (loop)" : ""));
 		return info.Id;

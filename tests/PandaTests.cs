@@ -40,7 +40,8 @@ public class PandaTests : StandInTest
         manager.PutonDress(PBasePandaManager.E_DressUpType.Tshirt, "Tshirt_01");
         Assert.Equal("Tshirt_01", GameProgressDate.Instance.GetDress("Tshirt"));
 
-        Object.DestroyImmediate(panda);
+        Object.Destroy(panda);
+        UnityStandIn.Frame();
         GameObject next = Panda(parts);
         Find(next, "Tshirt_1").AddComponent<UITexture>();
         Find(next, "Tshirt_3").AddComponent<UITexture>();
@@ -82,7 +83,8 @@ public class PandaTests : StandInTest
         // What the wash scene's Next button does.
         cutter.SaveHairCutDate();
         GameProgressDate.Instance.SetIsChangedHair();
-        Object.DestroyImmediate(p003);
+        Object.Destroy(p003);
+        UnityStandIn.Frame();
 
         GameObject p019 = Panda("Head/Eyes/EyesClose", "Head/Mouth", "Head/Hair/Fewhair", "Body/Foot",
                                 "HairTotal/Hair_01/Piece_01", "HairTotal/Hair_02/Piece_02");

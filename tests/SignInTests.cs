@@ -15,7 +15,8 @@ public class SignInTests : StandInTest
     static void SaveSignIn(DateTime day, int streak)
     {
         Progress.SaveSignInfo(SignInfo(day, streak));
-        UnityEngine.Object.DestroyImmediate(new GameObject("SignDays", typeof(SignInContaiter)));
+        UnityEngine.Object.Destroy(new GameObject("SignDays", typeof(SignInContaiter)));
+        UnityStandIn.Frame();
     }
 
     [Fact]

@@ -14,12 +14,12 @@ namespace DG.Tweening
 
     public enum Ease
     {
-        Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic,
-        InBack, OutBack, InOutBack, InBounce, OutBounce, InOutBounce, InElastic, OutElastic, InOutElastic
+        Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, OutCubic,
+        InBack, OutBack, InOutBack, InBounce, OutBounce, OutElastic
     }
 
-    public enum LoopType { Restart, Yoyo, Incremental }
-    public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
+    public enum LoopType { Restart, Yoyo }
+    public enum RotateMode { Fast }
 
     public abstract class Tween
     {
@@ -75,7 +75,6 @@ namespace DG.Tweening
                     return false;
                 }
                 elapsed = duration > 0f ? elapsed - duration : 0f;
-                if (loopType == LoopType.Incremental) Startup();
                 if (duration <= 0f) break;
             }
             float t = duration > 0f ? elapsed / duration : 1f;
@@ -150,10 +149,6 @@ namespace DG.Tweening
         public static Tweener To(DOGetter<int> getter, DOSetter<int> setter, int endValue, float duration)
         {
             return Make(getter, setter, endValue, duration, null, (a, b, p) => (int)Math.Round(a + (b - a) * p), (a, b) => a + b);
-        }
-        public static Tweener To(DOGetter<Vector2> getter, DOSetter<Vector2> setter, Vector2 endValue, float duration)
-        {
-            return Make(getter, setter, endValue, duration, null, (a, b, p) => a + (b - a) * p, (a, b) => a + b);
         }
         public static Tweener To(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration)
         {
@@ -242,9 +237,7 @@ namespace DG.Tweening
                 case Ease.Unset:
                 case Ease.OutQuad: return -p * (p - 2f);
                 case Ease.InOutQuad: return p < 0.5f ? 2f * p * p : -1f + (4f - 2f * p) * p;
-                case Ease.InCubic: return p * p * p;
                 case Ease.OutCubic: { float q = p - 1f; return q * q * q + 1f; }
-                case Ease.InOutCubic: return p < 0.5f ? 4f * p * p * p : (p - 1f) * (2f * p - 2f) * (2f * p - 2f) + 1f;
                 case Ease.InBack: return p * p * ((s + 1f) * p - s);
                 case Ease.OutBack: { float q = p - 1f; return q * q * ((s + 1f) * q + s) + 1f; }
                 case Ease.InOutBack:
@@ -255,10 +248,7 @@ namespace DG.Tweening
                     }
                 case Ease.InBounce: return 1f - OutBounce(1f - p);
                 case Ease.OutBounce: return OutBounce(p);
-                case Ease.InOutBounce: return p < 0.5f ? 0.5f * (1f - OutBounce(1f - 2f * p)) : 0.5f * OutBounce(2f * p - 1f) + 0.5f;
-                case Ease.InElastic: return 1f - OutElastic(1f - p);
                 case Ease.OutElastic: return OutElastic(p);
-                case Ease.InOutElastic: return p < 0.5f ? 0.5f * (1f - OutElastic(1f - 2f * p)) : 0.5f * OutElastic(2f * p - 1f) + 0.5f;
                 default: return p;
             }
         }

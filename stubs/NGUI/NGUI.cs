@@ -14,8 +14,8 @@ public class UIRect : MonoBehaviour
 
 public class UIWidget : UIRect
 {
-    public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
-    public enum AspectRatioSource { Free, BasedOnWidth, BasedOnHeight }
+    public enum Pivot { Top, Center, Bottom }
+    public enum AspectRatioSource { Free }
 
     public Color color = Color.white;
     public Pivot pivot = Pivot.Center;
@@ -44,7 +44,7 @@ public class UIAtlas : MonoBehaviour { }
 
 public class UISprite : UIWidget
 {
-    public enum Type { Simple, Sliced, Tiled, Filled, Advanced }
+    public enum Type { Simple }
     public string spriteName;
     public UIAtlas atlas;
     public Type type;
@@ -54,7 +54,6 @@ public class UISprite : UIWidget
 public class UITexture : UIWidget
 {
     public Texture mainTexture;
-    public Material material;
     public override void MakePixelPerfect()
     {
         if (mainTexture != null) { width = mainTexture.width; height = mainTexture.height; }
@@ -71,7 +70,6 @@ public class UIPanel : UIRect
 {
     readonly List<UIWidget> mWidgets = new List<UIWidget>();
     public int depth;
-    public List<UIWidget> widgets { get { return mWidgets; } }
     public void AddWidget(UIWidget w) { if (!mWidgets.Contains(w)) mWidgets.Add(w); }
     public void RemoveWidget(UIWidget w) { mWidgets.Remove(w); }
     public Vector4 baseClipRegion;
@@ -87,7 +85,7 @@ public class UIRoot : MonoBehaviour
 
 public class UIAnchor : MonoBehaviour
 {
-    public enum Side { BottomLeft, Left, TopLeft, Top, TopRight, Right, BottomRight, Bottom, Center }
+    public enum Side { Top, Bottom, Center }
 
     public Side side = Side.Center;
     public Vector2 pixelOffset = Vector2.zero;
@@ -151,11 +149,11 @@ public class UIButton : MonoBehaviour
 /// <summary>The event system's camera: it carries the touch being handled.</summary>
 public class UICamera : MonoBehaviour
 {
-    public enum EventType { World_3D, UI_3D, World_2D, UI_2D, World = World_3D, UI = UI_3D }
+    public enum EventType { World_3D, UI_3D, UI = UI_3D }
 
     public class MouseOrTouch
     {
-        public Vector2 pos, lastPos, delta, totalDelta;
+        public Vector2 pos, delta, totalDelta;
         public GameObject current, last, pressed, dragged;
         public bool touchBegan = true, pressStarted, dragStarted;
     }
@@ -204,7 +202,7 @@ public class UIScrollBar : UISlider { }
 
 public class UIScrollView : MonoBehaviour
 {
-    public enum Movement { Horizontal, Vertical, Unrestricted, Custom }
+    public enum Movement { Horizontal, Vertical }
     public delegate void OnDragNotification();
 
     public Movement movement = Movement.Horizontal;
@@ -290,7 +288,6 @@ public static class NGUITools
     }
     public static T FindInParents<T>(Transform t) where T : Component { return t == null ? null : FindInParents<T>(t.gameObject); }
 
-    public static bool GetActive(GameObject go) { return go != null && go.activeInHierarchy; }
     public static bool GetActive(Behaviour mb) { return mb != null && mb.enabled && mb.gameObject.activeInHierarchy; }
 
     public static void SetChildLayer(Transform t, int layer)

@@ -6,7 +6,7 @@ using System.IO.Compression;
 
 namespace UnityEngine
 {
-    public enum TextureFormat { ARGB32 = 5, RGB24 = 3, RGBA32 = 4 }
+    public enum TextureFormat { ARGB32 = 5 }
 
     public class Texture : Object
     {

@@ -25,7 +25,6 @@ namespace UnityEngine
         internal bool mDestroyed;
 
         public virtual string name { get { return mName; } set { mName = value; } }
-        public int GetInstanceID() { return mId; }
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
         public override bool Equals(object o) { return o is Object ? this == (Object)o : (o == null && IsNull(this)); }
         public override int GetHashCode() { return mId; }
@@ -42,7 +41,6 @@ namespace UnityEngine
 
         /// <summary>Destroys the object at the end of the frame, or t seconds from now.</summary>
         public static void Destroy(Object obj, float t = 0f) { if (!IsNull(obj)) UnityStandIn.ScheduleDestroy(obj, t); }
-        public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) UnityStandIn.DestroyNow(obj); }
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;
@@ -263,13 +261,10 @@ namespace UnityEngine
         public GameObject gameObject { get { return mGameObject; } }
         public Transform transform { get { return mGameObject == null ? null : mGameObject.transform; } }
         public override string name { get { return mGameObject == null ? base.name : mGameObject.name; } set { if (mGameObject != null) mGameObject.name = value; } }
-        public string tag { get { return mGameObject.tag; } set { mGameObject.tag = value; } }
+        public string tag { get { return mGameObject.tag; } }
         public T GetComponent<T>() { return mGameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return mGameObject.GetComponent(type); }
-        public T[] GetComponents<T>() { return mGameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return mGameObject.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return mGameObject.GetComponentsInChildren<T>(includeInactive); }
-        public T GetComponentInParent<T>() { return mGameObject.GetComponentInParent<T>(); }
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { mGameObject.SendMessage(methodName, value, options); }
         public void SendMessage(string methodName, SendMessageOptions options) { mGameObject.SendMessage(methodName, null, options); }
     }
@@ -372,7 +367,6 @@ namespace UnityEngine
         }
         public Vector3 eulerAngles { get { return mParent == null ? mLocalEuler : rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 lossyScale { get { return mParent == null ? mLocalScale : Vector3.Scale(mParent.lossyScale, mLocalScale); } }
-        public Vector3 TransformPoint(Vector3 p) { return localToWorldMatrix.MultiplyPoint(p); }
         public Vector3 InverseTransformPoint(Vector3 p) { return worldToLocalMatrix.MultiplyPoint(p); }
     }
 
@@ -417,9 +411,7 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) { UnityStandIn.AddInvoke(this, methodName, time, -1f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { UnityStandIn.AddInvoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { UnityStandIn.CancelInvokes(this, null); }
         public void CancelInvoke(string methodName) { UnityStandIn.CancelInvokes(this, methodName); }
-        public bool IsInvoking() { return UnityStandIn.IsInvoking(this, null); }
         public bool IsInvoking(string methodName) { return UnityStandIn.IsInvoking(this, methodName); }
 
         public Coroutine StartCoroutine(IEnumerator routine)
@@ -434,7 +426,6 @@ namespace UnityEngine
             MethodInfo m = UnityStandIn.FindMessage(GetType(), methodName, 0);
             return StartCoroutine((IEnumerator)m.Invoke(this, null));
         }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) { routine.mDone = true; mCoroutines.Remove(routine); } }
         public void StopAllCoroutines() { foreach (Coroutine c in mCoroutines) c.mDone = true; mCoroutines.Clear(); }
 
     }

@@ -25,9 +25,7 @@ namespace UnityEngine
         public bool isPlaying { get { return mPlaying; } }
         public EmissionModule emission { get { return new EmissionModule { owner = this }; } }
         public void Play() { mPlaying = true; }
-        public void Play(bool withChildren) { mPlaying = true; }
         public void Stop() { mPlaying = false; }
-        public void Stop(bool withChildren) { mPlaying = false; }
         public void Simulate(float t, bool withChildren = true, bool restart = true) { }
     }
 
@@ -45,7 +43,7 @@ namespace UnityEngine
     }
 
     /// <summary>Plays nothing: Play marks the clip as played and isPlaying stays false.</summary>
-    public class Animation : Behaviour, System.Collections.IEnumerable
+    public class Animation : Behaviour
     {
         readonly Dictionary<string, AnimationClip> mClips = new Dictionary<string, AnimationClip>();
         public AnimationClip clip;
@@ -54,8 +52,6 @@ namespace UnityEngine
         public bool Play(string animation) { return mClips.ContainsKey(animation); }
         public void Stop() { }
         public AnimationClip GetClip(string name) { AnimationClip c; return mClips.TryGetValue(name, out c) ? c : null; }
-        public void AddClip(AnimationClip c, string name) { mClips[name] = c; }
-        public System.Collections.IEnumerator GetEnumerator() { return mClips.Values.GetEnumerator(); }
     }
 
     public class Shader : Object
@@ -72,11 +68,9 @@ namespace UnityEngine
         public int renderQueue = 2000;
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
         public Material(Shader shader) { this.shader = shader; }
-        public Material(Material source) { shader = source.shader; color = source.color; }
         public void SetTexture(string name, Texture value) { mTextures[name] = value; }
         public Texture GetTexture(string name) { Texture t; return mTextures.TryGetValue(name, out t) ? t : null; }
         public void SetFloat(string name, float value) { mFloats[name] = value; }
-        public float GetFloat(string name) { float f; return mFloats.TryGetValue(name, out f) ? f : 0f; }
     }
 
     public class Mesh : Object
@@ -90,13 +84,11 @@ namespace UnityEngine
     public class MeshFilter : Component
     {
         public Mesh mesh = new Mesh();
-        public Mesh sharedMesh { get { return mesh; } set { mesh = value; } }
     }
 
     public class Renderer : Component
     {
         public Material material = new Material((Shader)null);
-        public bool enabled = true;
     }
 
     public class MeshRenderer : Renderer { }
@@ -127,14 +119,13 @@ namespace UnityEngine
 
     public class Collision2D
     {
-        public GameObject gameObject;
     }
 
     public struct RaycastHit
     {
-        public Collider collider { get; set; }
-        public Vector3 point { get; set; }
-        public Vector2 textureCoord { get; set; }
+        public Collider collider { get; }
+        public Vector3 point { get; }
+        public Vector2 textureCoord { get; }
         public Transform transform { get { return collider == null ? null : collider.transform; } }
     }
 
@@ -142,7 +133,6 @@ namespace UnityEngine
     public static class Physics
     {
         public static bool Raycast(Ray ray, out RaycastHit hit) { hit = new RaycastHit(); return false; }
-        public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) { hit = new RaycastHit(); return false; }
         public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask) { hit = new RaycastHit(); return false; }
         public static RaycastHit[] RaycastAll(Ray ray) { return new RaycastHit[0]; }
     }
@@ -156,10 +146,9 @@ namespace UnityEngine
 
     public struct Resolution
     {
-        public int width, height, refreshRate;
     }
 
-    public enum RenderTextureFormat { ARGB32 = 0, Default = 7 }
+    public enum RenderTextureFormat { ARGB32 = 0 }
 
     public class RenderTexture : Texture
     {
@@ -174,15 +163,12 @@ namespace UnityEngine
     {
         public static void PushMatrix() { }
         public static void PopMatrix() { }
-        public static void LoadPixelMatrix() { }
         public static void LoadPixelMatrix(float left, float right, float bottom, float top) { }
     }
 
     /// <summary>Draws nothing.</summary>
     public static class Graphics
     {
-        public static void DrawTexture(Rect screenRect, Texture texture) { }
         public static void DrawTexture(Rect screenRect, Texture texture, Material mat) { }
-        public static void DrawTexture(Rect screenRect, Texture texture, Rect sourceRect, int leftBorder, int rightBorder, int topBorder, int bottomBorder, Material mat) { }
     }
 }

@@ -51,13 +51,9 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void Log(object message, Object context) { Log(message); }
         public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
         public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
-        public static void LogError(object message, Object context) { LogError(message); }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
     }
 
@@ -142,7 +138,7 @@ namespace UnityEngine
         public static int height { get { return 1080; } }
     }
 
-    public enum KeyCode { None = 0, Escape = 27 }
+    public enum KeyCode { Escape = 27 }
 
     /// <summary>No key or touch ever comes in here.</summary>
     public static class Input
@@ -169,7 +165,7 @@ namespace UnityEngine
         public float length { get { return 1f; } }
     }
 
-    public enum AudioRolloffMode { Logarithmic, Linear, Custom }
+    public enum AudioRolloffMode { Logarithmic, Linear }
 
     /// <summary>Play state only, on the real-time clock: a clip plays for its length unless it loops.</summary>
     public class AudioSource : Behaviour

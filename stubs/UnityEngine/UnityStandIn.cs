@@ -20,7 +20,6 @@ namespace UnityEngine
         public static readonly List<Exception> Exceptions = new List<Exception>();
         /// <summary>Every scene name asked of SceneManager.LoadScene, in order.</summary>
         public static readonly List<string> LoadedScenes = new List<string>();
-        public static bool InBackground { get; private set; }
 
         class InvokeEntry
         {
@@ -39,7 +38,6 @@ namespace UnityEngine
             sPendingScene = null;
             Exceptions.Clear();
             LoadedScenes.Clear();
-            InBackground = false;
             Time.Reset();
             PlayerPrefs.DeleteAll();
             PlayerPrefs.Save();
@@ -84,9 +82,9 @@ namespace UnityEngine
         }
 
         /// <summary>The app goes to the background: OnApplicationPause(true) to every active behaviour.</summary>
-        public static void SendToBackground() { InBackground = true; SendPause(true); }
+        public static void SendToBackground() { SendPause(true); }
         /// <summary>The app comes back: OnApplicationPause(false) to every active behaviour.</summary>
-        public static void ReturnToForeground() { InBackground = false; SendPause(false); }
+        public static void ReturnToForeground() { SendPause(false); }
 
         static void SendPause(bool paused)
         {
@@ -209,7 +207,7 @@ namespace UnityEngine
         }
         internal static bool IsInvoking(MonoBehaviour target, string method)
         {
-            return sInvokes.Exists(e => e.target == (object)target && (method == null || e.method == method));
+            return sInvokes.Exists(e => e.target == (object)target && e.method == method);
         }
 
         static void RunInvokes()
