@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's object model: Object, GameObject, Component, Transform,
 // Behaviour and MonoBehaviour. Objects live in one scene kept by UnityStandIn; a destroyed object
-// compares equal to null and is false as a bool, as in Unity.
+// compares equal to null and is false as a bool, and asking it for a component throws
+// MissingReferenceException, as in Unity.
 using System;
 using System.Collections;
 using System.Collections.Generic;
