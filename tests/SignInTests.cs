@@ -37,8 +37,9 @@ public class SignInTests : StandInTest
         coinEffect.goldBox = goldBox;
         Screens.Child(Screens.Child(center, "CoinManager"), "Gold").SetActive(false);
         Screens.Child(Screens.Child(Screens.Child(center, "Others"), "button_collect", typeof(BoxCollider)), "FiveStarPs", typeof(ParticleSystem));
-        Screens.Child(center, "FingerTip", typeof(UIPanel)).SetActive(false);
-        center.FindGameObjectByName("FingerTip").AddComponent<FingerTip>();
+        GameObject hint = Screens.Child(center, "FingerTip", typeof(UIPanel));
+        hint.SetActive(false);
+        hint.AddComponent<FingerTip>();
         GameObject days = Screens.Child(center, "SignDaysContaiter");
         for (int i = 0; i < 7; i++)
         {

@@ -125,13 +125,14 @@ namespace DG.Tweening
             foreach (Tween t in sTweens.ToArray())
             {
                 bool alive;
-                // A tween whose target has gone is killed with a warning; any other exception, the
-                // game's callbacks' included, kills the tween and is reported as a message's is.
+                // A tween whose object has gone (MissingReferenceException) is killed with a
+                // warning; any other exception, the game's callbacks' included, kills the tween and
+                // is reported as a message's is.
                 try { alive = t.Step(t.independentUpdate ? unscaled : scaled); }
                 catch (Exception e)
                 {
                     t.killed = true; alive = false;
-                    if (e is MissingReferenceException || (t.target is UnityEngine.Object && (UnityEngine.Object)t.target == null)) Debug.LogWarning("DOTween: a tween's target is gone, the tween is killed: " + e.Message);
+                    if (e is MissingReferenceException) Debug.LogWarning("DOTween: a tween's target is gone, the tween is killed: " + e.Message);
                     else UnityStandIn.Report(e);
                 }
                 if (!alive) sTweens.Remove(t);

@@ -42,16 +42,15 @@ namespace UnityEngine
         public float time;
     }
 
-    /// <summary>Plays nothing: Play marks the clip as played and isPlaying stays false.</summary>
+    /// <summary>Plays nothing: a scene's named clips are prefab data, so it holds none and isPlaying stays false.</summary>
     public class Animation : Behaviour
     {
-        readonly Dictionary<string, AnimationClip> mClips = new Dictionary<string, AnimationClip>();
         public AnimationClip clip;
         public bool isPlaying { get { return false; } }
         public bool Play() { return clip != null; }
-        public bool Play(string animation) { return mClips.ContainsKey(animation); }
+        public bool Play(string animation) { return false; }
         public void Stop() { }
-        public AnimationClip GetClip(string name) { AnimationClip c; return mClips.TryGetValue(name, out c) ? c : null; }
+        public AnimationClip GetClip(string name) { return null; }
     }
 
     public class Shader : Object
@@ -62,7 +61,6 @@ namespace UnityEngine
     public class Material : Object
     {
         readonly Dictionary<string, Texture> mTextures = new Dictionary<string, Texture>();
-        readonly Dictionary<string, float> mFloats = new Dictionary<string, float>();
         public Shader shader;
         public Color color = Color.white;
         public int renderQueue = 2000;
@@ -70,7 +68,7 @@ namespace UnityEngine
         public Material(Shader shader) { this.shader = shader; }
         public void SetTexture(string name, Texture value) { mTextures[name] = value; }
         public Texture GetTexture(string name) { Texture t; return mTextures.TryGetValue(name, out t) ? t : null; }
-        public void SetFloat(string name, float value) { mFloats[name] = value; }
+        public void SetFloat(string name, float value) { }
     }
 
     public class Mesh : Object
