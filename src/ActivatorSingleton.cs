@@ -12,7 +12,7 @@ public class ActivatorSingleton<T> : MonoBehaviour where T : ActivatorSingleton<
     {
         get
         {
-            if (sInstance == null)
+            if (ReferenceEquals(sInstance, null))
             {
                 sInstance = Activator.CreateInstance<T>();
             }
