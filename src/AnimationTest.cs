@@ -25,27 +25,27 @@ public class AnimationTest : MonoBehaviour
         mP015Scene = GameObject.Find("PBase").GetComponent<P015Scene>();
         var aniClip = gameObject.GetComponent<Animation>().clip;
         Debug.Log("aniClip ================= " + aniClip);
-        // Events fire at 1, 3, 5, 7 and 9 seconds of the clip. Each one passes the parent object,
+        // Events fire at the five times set in the inspector. Each one passes the parent object,
         // whose UIPanel depth the scene switches to put the panda in front of or behind the room.
         AnimationEvent aniEvent = new AnimationEvent();
         aniEvent.functionName = "PandaFlyFirst";
-        aniEvent.time = 1f;
+        aniEvent.time = firstEventTime;
         aniEvent.objectReferenceParameter = transform.parent.gameObject;
         aniClip.AddEvent(aniEvent);
         aniEvent.functionName = "PandaFlySecond";
-        aniEvent.time = 3f;
+        aniEvent.time = secondEventTime;
         aniEvent.objectReferenceParameter = transform.parent.gameObject;
         aniClip.AddEvent(aniEvent);
         aniEvent.functionName = "PandaFlyThird";
-        aniEvent.time = 5f;
+        aniEvent.time = thirdEventTime;
         aniEvent.objectReferenceParameter = transform.parent.gameObject;
         aniClip.AddEvent(aniEvent);
         aniEvent.functionName = "PandaFlyForth";
-        aniEvent.time = 7f;
+        aniEvent.time = forthEventTime;
         aniEvent.objectReferenceParameter = transform.parent.gameObject;
         aniClip.AddEvent(aniEvent);
         aniEvent.functionName = "PandaFlyFirth";
-        aniEvent.time = 9f;
+        aniEvent.time = FirthEventTime;
         aniEvent.objectReferenceParameter = transform.parent.gameObject;
         aniClip.AddEvent(aniEvent);
     }
@@ -67,7 +67,7 @@ public class AnimationTest : MonoBehaviour
     public void PandaFlySecond(GameObject go)
     {
         Common.PlaySoundEffect("P005:baby_oohhoo");
-        // The floor gets wet on the second pass (3 s) and the sofa on the fourth (7 s), so both
+        // The floor gets wet on the second pass and the sofa on the fourth, so both
         // water spots exist before the ride ends.
         mP015Scene.FloorWater();
         mP015Scene.PandaFlyFront(go);
@@ -97,7 +97,7 @@ public class AnimationTest : MonoBehaviour
     {
         Common.StopSoundEffect("P015:scrubber_2");
         Common.PlaySoundEffect("P015:scrubber_2");
-        // The last event (9 s) ends the ride and starts the return and fear sequence.
+        // The last event ends the ride and starts the return and fear sequence.
         mP015Scene.PandaWithScrubberFlyAfter();
         mP015Scene.PandaFlyFront(go);
     }
