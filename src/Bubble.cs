@@ -23,9 +23,10 @@ public class Bubble : MonoBehaviour {
 
     void OnCollisionEnter2D(Collision2D other)
     {
-        // The bubble flips relative to its starting velocity rather than its current one, so it
+        // The bubble flips its stored velocity rather than its current one, so it
         // moves back and forth along one line.
-        rigidBody.velocity = -velocity;
+        velocity = -velocity;
+        rigidBody.velocity = velocity;
     }
     
 }
