@@ -64,9 +64,9 @@ public class CircleTip : MonoBehaviour {
 								}
 						}
 
-						// Uses the fixed step every frame rather than real frame time, so timing
-						// varies with frame rate.
-						currentTime += Time.fixedDeltaTime;
+						// Uses real frame time every frame, so timing follows seconds
+						// regardless of frame rate.
+						currentTime += Time.deltaTime;
 				}
 		}
 }
