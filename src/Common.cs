@@ -490,7 +490,8 @@ public class Common
             Debug.Log("not found SoundEffect key:" + soundKey);
             return;
         }
-        PlaySoundEffect3D(go, soundKey, audioSourceIndex);
+        // Uses the template's loop, volume and delay with Unity's default AudioSource distances.
+        PlaySoundEffect3D(go, soundKey, st.IsLoop, 1f, 500f, st.Volume, st.Delay, audioSourceIndex);
     }
     
     static public void StopSoundEffect3D(GameObject go, int audioSourceIndex = -1)
