@@ -38,7 +38,12 @@ public class ConnectTips : MonoBehaviour {
 			newConnectTips.AddComponent<ConnectTips>();
 		}
 		
-		newConnectTips.GetComponent<ConnectTips>().mTipsKey = tipsKey;
+		ConnectTips tips = newConnectTips.GetComponent<ConnectTips>();
+		tips.mTipsKey = tipsKey;
+		if(tips.mTipLabelAd != null){
+			tips.mTipLabelAd.StringKey = tipsKey;
+			tips.mTipLabelAd.Reset();
+		}
 		
 		return newConnectTips.GetComponent<ConnectTips>();
 	}
