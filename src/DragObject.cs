@@ -76,7 +76,7 @@ public class DragObject : MonoBehaviour
         mTouchID = int.MinValue;
 
         mStartPos = new Vector3(0, 0, 0);
-        mStartRotation = new Quaternion(0, 0, 0, 0);
+        mStartRotation = Quaternion.identity;
         mStartScale = new Vector3(1, 1, 1);
 
         // Objects under an NGUI UIRoot get a widget-sized collider. Others get a trigger
@@ -203,7 +203,7 @@ public class DragObject : MonoBehaviour
             // The camRoot value is only used to build the argument. The 3D branch of OnNotifyDrag
             // recomputes the position from a raycast and does not read delta.
             var camRoot = NGUITools.FindInParents<UIRoot>(UICamera.mainCamera.gameObject);
-            OnNotifyDrag(delta * camRoot.pixelSizeAdjustment, false);
+            OnNotifyDrag(camRoot != null ? delta * camRoot.pixelSizeAdjustment : delta, false);
         }
     }
 
