@@ -279,9 +279,9 @@ public class FingerTip : MonoBehaviour {
 						}
 
 						
-						// Uses the fixed step every frame rather than real frame time, so timing
-						// varies with frame rate.
-						currentTime += Time.fixedDeltaTime;
+						// Uses real frame time every frame, so timing does not depend on frame
+						// rate.
+						currentTime += Time.deltaTime;
 				}
 		}
 }
