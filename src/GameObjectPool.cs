@@ -83,10 +83,9 @@ public class GameObjectPool : MonoBehaviour
     //向 游戏物体池 中添加 物体
     public static Object Return(GameObject o)
     {
-        // The suffix is added to the object's current name. An instance already named
-        // "Soap(Clone)" is stored under "Soap(Clone)(Clone)", which Get never asks for, unless the
-        // caller renamed it first.
-        string prefabName = o.name + "(Clone)";
+        // The suffix is added to the object's current name unless the name already ends with it,
+        // so an instance named "Soap(Clone)" is stored under "Soap(Clone)", the key Get asks for.
+        string prefabName = o.name.EndsWith("(Clone)") ? o.name : o.name + "(Clone)";
 
         //如果游戏物体池拥有这个类型的物体
         if (pool.ContainsKey(prefabName))
