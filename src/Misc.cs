@@ -440,11 +440,11 @@ public class Misc
             {
                 if (node != minXNode && node != minXNode.prev && node != minXNode.next && IsPointInPoly2D(points[node.index], triangle))
                 {
-                    float sqrDist = (points[node.index] - points[minXNode.index]).sqrMagnitude;
-                    if (sqrDist < closestDist)
+                    float dist = Mathf.Abs(Vector3.Cross(triangle[1] - triangle[2], points[node.index] - triangle[0]).z);
+                    if (dist < closestDist)
                     {
                         closestNode = node;
-                        closestDist = sqrDist;
+                        closestDist = dist;
                     }
                 }
                 node = node.next;
@@ -452,7 +452,8 @@ public class Misc
 
             PtIndex node1 = new PtIndex();
             PtIndex node2 = new PtIndex();
-            // With a blocking vertex, the closest one to the leftmost vertex forms a diagonal.
+            // With a blocking vertex, the one nearest the line through the leftmost vertex parallel
+            // to the neighbours' chord forms a diagonal.
             // Copies of both ends let the ring split into two rings that share that diagonal.
             // Their sizes add up to num + 2, so the total triangle count stays num - 2.
             if (closestNode != null)
