@@ -342,8 +342,8 @@ public class P001PandaManager : PBasePandaManager
 		
 		// Fades the foot to alpha 0 in 0.1s, then Yoyo brings it back, so one twitch takes 0.2s.
 		// OnComplete schedules the next twitch, so this keeps repeating until StopPandaFootFlex
-		// cancels the pending Invoke.
-		DOTween.ToAlpha(() => mLeftFoot.GetComponent<UITexture>().color, x => mLeftFoot.GetComponent<UITexture>().color = x, 0.0f, 0.1f).SetLoops(2, LoopType.Yoyo).OnComplete(()=>
+		// cancels the pending Invoke and kills the running tween.
+		DOTween.ToAlpha(() => mLeftFoot.GetComponent<UITexture>().color, x => mLeftFoot.GetComponent<UITexture>().color = x, 0.0f, 0.1f).SetTarget(mLeftFoot).SetLoops(2, LoopType.Yoyo).OnComplete(()=>
                                                                                                         {
 			PandaLeftFootFlex();
 			// Forces the foot fully opaque after each twitch, so the next fade always starts from
@@ -363,7 +363,7 @@ public class P001PandaManager : PBasePandaManager
 		
 		// Same twitch as the left foot. Each foot has its own random timer, so the two feet never
 		// move in step.
-		DOTween.ToAlpha(() => mRightFoot.GetComponent<UITexture>().color, x => mRightFoot.GetComponent<UITexture>().color = x, 0.0f, 0.1f).SetLoops(2, LoopType.Yoyo).OnComplete(()=>
+		DOTween.ToAlpha(() => mRightFoot.GetComponent<UITexture>().color, x => mRightFoot.GetComponent<UITexture>().color = x, 0.0f, 0.1f).SetTarget(mRightFoot).SetLoops(2, LoopType.Yoyo).OnComplete(()=>
 		                                                                                              {
 			PandaRightFootFlex();
 			mRightFoot.GetComponent<UITexture>().color = new Color(1,1,1,1);
@@ -376,6 +376,8 @@ public class P001PandaManager : PBasePandaManager
 		// below leave both feet fully opaque.
 		CancelInvoke("PandaLeftFootFlexDelay");
 		CancelInvoke("PandaRightFootFlexDelay");
+		DOTween.Kill(mLeftFoot);
+		DOTween.Kill(mRightFoot);
 		mLeftFoot.GetComponent<UITexture>().color = new Color(1,1,1,1);
 		mRightFoot.GetComponent<UITexture>().color = new Color(1,1,1,1);
 	}

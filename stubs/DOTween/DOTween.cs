@@ -216,6 +216,7 @@ namespace DG.Tweening
         /// <summary>With true the tween runs on unscaled time, so Time.timeScale does not slow it.</summary>
         public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween { t.independentUpdate = isIndependentUpdate; return t; }
         public static T SetId<T>(this T t, object id) where T : Tween { t.id = id; return t; }
+        public static T SetTarget<T>(this T t, object target) where T : Tween { t.target = target; return t; }
         public static T SetRelative<T>(this T t, bool isRelative = true) where T : Tween { t.isRelative = isRelative; return t; }
         public static T OnPlay<T>(this T t, TweenCallback action) where T : Tween { t.onPlay = action; return t; }
         public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween { t.onUpdate = action; return t; }
