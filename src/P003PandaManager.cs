@@ -237,6 +237,8 @@ public class P003PandaManager : PBasePandaManager
 		// The file is named after the object, so objects that share a name overwrite each other's
 		// saved texture.
 		GameUtils.SaveTextureToPersistent (texture2D, hair.gameObject.name);
+
+		Destroy (texture2D);
 				
 	}//保存头发贴图
 	public void SaveHairCutDate ()
