@@ -130,6 +130,7 @@ public class P003Scene : PBaseScene {
     protected override void SuperDestroy () {
         base.SuperDestroy ();
         UICamera.onDrag -= OnDragColorMoving;
+        UICamera.onDragEnd -= OnDragColorEnd;
     }
 
     protected override PageNumber GetPageNum () {
@@ -771,6 +772,7 @@ public class P003Scene : PBaseScene {
     /// </summary>
     protected void HairColor () {
         UICamera.onDrag -= OnDragColorMoving;
+        UICamera.onDragEnd -= OnDragColorEnd;
         mScissors.SetActive (false);
 
         InitHairCanvas ();
@@ -783,11 +785,7 @@ public class P003Scene : PBaseScene {
 
         //绘制
         UICamera.onDrag += OnDragColorMoving;
-        UICamera.onDragEnd += delegate (GameObject a) {
-            if (Common.IsPlaySoundEffect ("P003:scrawl")) {
-                Common.StopSoundEffect ("P003:scrawl");
-            }
-        };
+        UICamera.onDragEnd += OnDragColorEnd;
 
         mNextButtonSmall.gameObject.SetActive (true);
         mNextButtonSmall.onClick.Clear ();
@@ -1356,6 +1354,12 @@ public class P003Scene : PBaseScene {
             if (!Common.IsPlaySoundEffect ("P003:scrawl")) {
                 Common.PlaySoundEffect ("P003:scrawl");
             }
+        }
+    }
+
+    private void OnDragColorEnd (GameObject a) {
+        if (Common.IsPlaySoundEffect ("P003:scrawl")) {
+            Common.StopSoundEffect ("P003:scrawl");
         }
     }
 
