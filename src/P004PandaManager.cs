@@ -135,7 +135,7 @@ public class P004PandaManager : PBasePandaManager {
 	}
 	public void MouthChange(GameObject mouth){
 		foreach (Transform item in mouthes.transform) {
-			if (item.gameObject.activeSelf) {
+			if (item.gameObject.activeSelf && item.gameObject != mouth) {
 				// Visible mouths fade to alpha 0 over 0.5 seconds but stay active; hidden ones are
 				// just kept inactive.
 				DOTween.ToAlpha (() => item.gameObject.GetComponent<UITexture> ().color, (x) => item.gameObject.GetComponent<UITexture> ().color = x, 0,0.5f);
