@@ -340,10 +340,11 @@ public class P005Scene : PBaseScene {
 
 		mFingerTip.EnableTip = true;
 
-		// The pending 3-second release is no longer needed once the player lets go of a finished
-		// step.
+		// The pending 3-second release is cancelled once the player lets go of a finished
+		// step, so its full lather texture is applied here.
 		if (IsFinish) {
 			Schedule.stopAllSchedule (this.gameObject);
+			mSoapCanvas.CanvasMaterial.SetTexture ("_MainTex", mSoapTargetTexture);
 			sender.GetComponent<BoxCollider> ().enabled = false;
 			mSoapIsSave=false;
 			mFingerTip.EnableTip = false;
