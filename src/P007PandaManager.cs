@@ -11,6 +11,7 @@ public class P007PandaManager : PBasePandaManager
     private GameObject mEyeBrows;
 
     private ParticleSystem waterMouthPs;
+    private Tween mHandGripTween;
 
 
     protected override void SuperAwake()
@@ -27,6 +28,7 @@ public class P007PandaManager : PBasePandaManager
 
     protected override void SuperDestroy()
     {
+        KillHandGrip();
         base.SuperDestroy();
     }
 
@@ -127,6 +129,7 @@ public class P007PandaManager : PBasePandaManager
         waterMouthPs.Play();
         handOpen.SetActive(true);
         handGrip.SetActive(true);
+        KillHandGrip();
         HandGrip(handOpen, handGrip);
     }
 
@@ -134,7 +137,8 @@ public class P007PandaManager : PBasePandaManager
     {
         waterMouthPs.Stop();
         BodyPartChange(WJUtils.FindGameObjectByName(mEyeBrows, "EyeBrows"));
-        // Both hand sprites are hidden, so the grip loop keeps running but nothing of it is seen.
+        // The grip loop is stopped and both hand sprites are hidden.
+        KillHandGrip();
         WJUtils.FindGameObjectByName(mBody, "Arm_01").SetActive(false);
         WJUtils.FindGameObjectByName(mBody, "Arm_02").SetActive(false);
         WJUtils.FindGameObjectByName(this.gameObject, "EatSoup").SetActive(true);
@@ -188,6 +192,15 @@ public class P007PandaManager : PBasePandaManager
         FadeIn(WJUtils.FindGameObjectByName(mArms, "Arm_good"), 0.1f, 0.2f, null);
     }
 
+    private void KillHandGrip()
+    {
+        if (mHandGripTween != null)
+        {
+            mHandGripTween.Kill();
+            mHandGripTween = null;
+        }
+    }
+
     protected void HandGrip(GameObject handOpen, GameObject handGrip)
     {
         // Random.Range with int arguments returns an int, so the wait is a whole number of seconds
@@ -200,7 +213,7 @@ public class P007PandaManager : PBasePandaManager
         // Fading the open hand to alpha 0 over 0.1 s lets the gripping hand, active underneath,
         // show through. On completion the method calls itself, so the open-grip flicker repeats at
         // random intervals with no end condition here.
-        DOTween.ToAlpha(() => handOpen.GetComponent<UITexture>().color,
+        mHandGripTween = DOTween.ToAlpha(() => handOpen.GetComponent<UITexture>().color,
                         x => handOpen.GetComponent<UITexture>().color = x, 0f, 0.1f)
                         .SetDelay(t)
                         .OnComplete(delegate ()
