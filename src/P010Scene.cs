@@ -84,6 +84,10 @@ public class P010Scene : PBaseScene {
     }
 
     protected override void SuperDestroy() {
+        if (mSaveTexture != null) {
+            Destroy(mSaveTexture);
+            mSaveTexture = null;
+        }
         base.SuperDestroy();
     }
 
@@ -471,6 +475,9 @@ public class P010Scene : PBaseScene {
             mCanvas.SetOriginTexture(resourcesPath);
             mIsSaved = false;
             mIsFinished = false;
+            if (mSaveTexture != null) {
+                Destroy(mSaveTexture);
+            }
             mSaveTexture = null;
 
             Texture originTexture = mCanvas.CanvasMaterial.GetTexture("_MainTex");
