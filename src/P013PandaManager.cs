@@ -34,6 +34,7 @@ public class P013PandaManager : PBasePandaManager
 
     protected override void SuperDestroy()
     {
+        mArmsStretch.transform.DOKill();
         base.SuperDestroy();
     }
 
@@ -181,7 +182,7 @@ public class P013PandaManager : PBasePandaManager
         // Fades the stretched arm to transparent after a 0.2 s delay, then restarts at full
         // opacity, giving an endless blink until a DOKill on this transform's tween target stops
         // it.
-        DOTween.ToAlpha(() => mArmsStretch.GetComponent<UITexture>().color, x => mArmsStretch.GetComponent<UITexture>().color = x, 0, 0.2f).SetDelay(0.2f).OnComplete(() =>
+        DOTween.ToAlpha(() => mArmsStretch.GetComponent<UITexture>().color, x => mArmsStretch.GetComponent<UITexture>().color = x, 0, 0.2f).SetDelay(0.2f).SetTarget(mArmsStretch.transform).OnComplete(() =>
         {
             ArmStretchFlex();
         });
@@ -192,6 +193,7 @@ public class P013PandaManager : PBasePandaManager
         mEyesClose1.SetActive(true);
         WJUtils.FindGameObjectByName(mHead, "FaceUnhappy").SetActive(false);
 
+        mArmsStretch.transform.DOKill();
         WJUtils.FindGameObjectByName(mArms, "ArmsStretch").SetActive(false);
         WJUtils.FindGameObjectByName(mArms, "ArmsStretchFlex").SetActive(false);
         BodyPartChange(WJUtils.FindGameObjectByName(mArms, "ArmsCross"));
