@@ -702,13 +702,19 @@ public class P014Scene : PBaseScene {
 			// e.g. 350 becomes -10, so the tween turns the short way.
 			float _multiple = (targetLocalAngles.z > 180) ? (targetLocalAngles.z - 360) : targetLocalAngles.z;
 			targetLocalAngles = new Vector3(targetLocalAngles.x,targetLocalAngles.y,_multiple);
-			DOTween.To(() => go.transform.localEulerAngles,x => go.transform.localEulerAngles = x,targetLocalAngles,mRotateTime).SetEase(Ease.OutBack);
+			DOTween.To(() => {
+				Vector3 _start = go.transform.localEulerAngles;
+				return new Vector3(_start.x,_start.y,(_start.z > 180) ? (_start.z - 360) : _start.z);
+			},x => go.transform.localEulerAngles = x,targetLocalAngles,mRotateTime).SetEase(Ease.OutBack);
 		} else {
 			float _multiple = (targetLocalAngles.z > 180) ? (targetLocalAngles.z - 360) : targetLocalAngles.z;
 			targetLocalAngles = new Vector3(targetLocalAngles.x,targetLocalAngles.y,_multiple);
 			// On the other branch, adding 360 makes the item spin a full turn before settling;
 			// both branches land on the same visible angle.
-			DOTween.To(() => go.transform.localEulerAngles,x => go.transform.localEulerAngles = x,targetLocalAngles + new Vector3(0,0,360),mRotateTime).SetEase(Ease.OutBack);
+			DOTween.To(() => {
+				Vector3 _start = go.transform.localEulerAngles;
+				return new Vector3(_start.x,_start.y,(_start.z > 180) ? (_start.z - 360) : _start.z);
+			},x => go.transform.localEulerAngles = x,targetLocalAngles + new Vector3(0,0,360),mRotateTime).SetEase(Ease.OutBack);
 		}
 	}
 
