@@ -421,9 +421,9 @@ public class P015Scene : PBaseScene
 
         // Fades the closed eyes in over 0.2 s after the delay, back out over 0.2 s, then calls
         // itself again for the next blink.
-        DOTween.ToAlpha(() => mEyesClose.GetComponent<UITexture>().color, x => mEyesClose.GetComponent<UITexture>().color = x, 1, 0.2f).SetDelay((float)temp).OnComplete(() =>
+        DOTween.ToAlpha(() => mEyesClose.GetComponent<UITexture>().color, x => mEyesClose.GetComponent<UITexture>().color = x, 1, 0.2f).SetTarget(mEyesClose.transform).SetDelay((float)temp).OnComplete(() =>
         {
-            DOTween.ToAlpha(() => mEyesClose.GetComponent<UITexture>().color, x => mEyesClose.GetComponent<UITexture>().color = x, 0, 0.2f).OnComplete(() =>
+            DOTween.ToAlpha(() => mEyesClose.GetComponent<UITexture>().color, x => mEyesClose.GetComponent<UITexture>().color = x, 0, 0.2f).SetTarget(mEyesClose.transform).OnComplete(() =>
             {
                 PandaBlinkClose();
             });
