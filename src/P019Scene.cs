@@ -203,9 +203,8 @@ public class P019Scene : PBaseScene
 	{
 		string dressType = sender.Template.Type;
 
-		// Clears the flag on TempItem, the most recent GetFree item, while the dress comes from
-		// the sender captured by the callback.
-		TempItem.isLockState = false;
+		// Clears the flag on the sender captured by the callback, which also supplies the dress.
+		sender.isLockState = false;
 
 		PBasePandaManager.E_DressUpType type = PBasePandaManager.ConversionDressTypeToEnum(dressType);
 		mPandaManager.PutonDress(type, sender.Template.key);
