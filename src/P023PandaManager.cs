@@ -56,8 +56,8 @@ public class P023PandaManager : PBasePandaManager
 	{
 		BodyPartChange (mEyesBg_2);
 		WJUtils.FindGameObjectByName (mEyes, "EyeLidsDown").SetActive (true);
-		// The body keeps breathing at 0.97 scale with a 0.8s loop. PandaStoolAfter starts a slower
-		// 1.2s loop on the same transform without killing this one.
+		// The body keeps breathing at 0.97 scale with a 0.8s loop. PandaStoolAfter kills this one
+		// and starts a slower 1.2s loop on the same transform.
 		WJUtils.FindGameObjectByName (mBody, "Body").transform.DOScale (Vector3.one * 0.97f, 0.8f).SetLoops (-1, LoopType.Yoyo);
 		WJUtils.FindGameObjectByName (mArms, "Arms_03").SetActive (true);
 		BodyPartChange (WJUtils.FindGameObjectByName (mMouthes, "MouthHurt"));
@@ -73,6 +73,7 @@ public class P023PandaManager : PBasePandaManager
 	public void PandaStoolAfter()
 	{
 		BodyPartChange (mEyesBg_1);
+		WJUtils.FindGameObjectByName (mBody, "Body").transform.DOKill ();
 		WJUtils.FindGameObjectByName (mBody, "Body").transform.DOScale (Vector3.one * 0.97f, 1.2f).SetLoops (-1, LoopType.Yoyo);
 		WJUtils.FindGameObjectByName (this.gameObject, "FaceRed").SetActive (false);
 		// The right foot keeps a 180 degree Y turn as the mirrored side, and tilts to the same 53
