@@ -111,6 +111,14 @@ public class P023Scene : PBaseScene
     /// </summary>
     protected override void SuperDestroy()
     {
+        if (mLeftSoapSaveTexture != null)
+        {
+            Destroy(mLeftSoapSaveTexture);
+        }
+        if (mRightSoapSaveTexture != null)
+        {
+            Destroy(mRightSoapSaveTexture);
+        }
         base.SuperDestroy();
     }
 
@@ -359,6 +367,7 @@ public class P023Scene : PBaseScene
                 x => gas.GetComponent<UITexture>().color = x,
                 0,
                 1)
+            .SetTarget(mGasObj)
             .SetLoops(-1, LoopType.Yoyo);
         }
 
@@ -380,6 +389,7 @@ public class P023Scene : PBaseScene
                  - new Vector3(0, 500, 0));
 
             // mFlushButton.pos.y = origin.y - 100
+            mToiletButton.transform.DOKill();
             mToiletButton.transform.DOLocalMoveY(mToiletButtonOriginPos.y - 100, 0.5f)
                 .SetLoops(2, LoopType.Yoyo)
                 .SetEase(Ease.InOutBack)
@@ -404,7 +414,9 @@ public class P023Scene : PBaseScene
         Common.PlaySoundEffect("P023:flushwater");
 
         // mGas.active = false
-        WJUtils.FindGameObjectByName(mOthers, "Gas").SetActive(false);
+        GameObject gasObj = WJUtils.FindGameObjectByName(mOthers, "Gas");
+        DOTween.Kill(gasObj);
+        gasObj.SetActive(false);
 
         // mStink.alpha = 1 -> 0
         DOTween.ToAlpha(
@@ -994,6 +1006,8 @@ public class P023Scene : PBaseScene
 
             // Save textures are rebuilt to match the new origin texture before any stroke can save
             // into them.
+            Destroy(mLeftSoapSaveTexture);
+            Destroy(mRightSoapSaveTexture);
             mLeftSoapSaveTexture = null;
             mRightSoapSaveTexture = null;
 
@@ -1224,6 +1238,8 @@ public class P023Scene : PBaseScene
             mLeftSoapCanvans.SetOriginTexture("UI/SceneTexture/p000_panda/panda_hand_water");
             mRightSoapCanvans.SetOriginTexture("UI/SceneTexture/p000_panda/panda_hand_water");
 
+            Destroy(mLeftSoapSaveTexture);
+            Destroy(mRightSoapSaveTexture);
             mLeftSoapSaveTexture = null;
             mRightSoapSaveTexture = null;
 
