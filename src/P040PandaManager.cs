@@ -36,11 +36,11 @@ public class P040PandaManager : PBasePandaManager
         mEyeClose.GetComponent<UITexture>().color = new Color(1, 1, 1, 0);
         // Fade in over 0.2s, then fade out over 0.2s and call BlinkClose again, so blinking
         // repeats until the tweens are killed.
-        DOTween.ToAlpha(() => mEyeClose.GetComponent<UITexture>().color, x => mEyeClose.GetComponent<UITexture>().color = x, 1, 0.2f).SetDelay(time)
+        DOTween.ToAlpha(() => mEyeClose.GetComponent<UITexture>().color, x => mEyeClose.GetComponent<UITexture>().color = x, 1, 0.2f).SetDelay(time).SetId(this)
             .OnComplete(() =>
         {
             DOTween.ToAlpha(() => mEyeClose.GetComponent<UITexture>().color, x => mEyeClose.GetComponent<UITexture>().color = x, 0, 0.2f)
-                .OnComplete(BlinkClose);
+                .SetId(this).OnComplete(BlinkClose);
         });
     }
 }
