@@ -236,11 +236,11 @@ public class P051Scene : PBaseScene
             DOTween.To(() => scrollBar.value, x =>
             {
                 scrollBar.value = x;
-            }, scrollBar.value - moveDis / scrollBGLength, moveTime).SetEase(Ease.OutSine).OnComplete(OnDragFinished);
+            }, scrollBar.value - moveDis / scrollBGLength, moveTime).SetEase(Ease.OutSine).SetTarget(scrollBar).OnComplete(OnDragFinished);
         };
         mLeftButton.GetComponent<NGUIEventDelegate>().OnTouchEnd += (a) =>
         {
-            DOTween.Kill(scrollBar.value);
+            DOTween.Kill(scrollBar);
         };
 
         mRightButton.AddComponent<NGUIEventDelegate>().OnTouchBegin += (a) =>
@@ -249,11 +249,11 @@ public class P051Scene : PBaseScene
             DOTween.To(() => scrollBar.value, x =>
             {
                 scrollBar.value = x;
-            }, scrollBar.value + moveDis / scrollBGLength, moveTime).SetEase(Ease.OutSine).OnComplete(OnDragFinished);
+            }, scrollBar.value + moveDis / scrollBGLength, moveTime).SetEase(Ease.OutSine).SetTarget(scrollBar).OnComplete(OnDragFinished);
         };
         mRightButton.GetComponent<NGUIEventDelegate>().OnTouchEnd += (a) =>
         {
-            DOTween.Kill(scrollBar.value);
+            DOTween.Kill(scrollBar);
         };
     }
 
@@ -368,8 +368,12 @@ public class P051Scene : PBaseScene
         // layer snaps to the start bound, the right half to the end bound.
         if (mStart.transform.position.x > mLeft.transform.position.x || mEnd.transform.position.x < mRight.transform.position.x)
         {
-            // GetComponent here relies on a SpringPanel existing. Button tweens also call this
-            // method, so a button press before any drag has taken place finds none.
+            // Button tweens also call this method, so a disabled SpringPanel is added when no
+            // drag has created one yet.
+            if (m_ScrollLayer.GetComponent<SpringPanel>() == null)
+            {
+                m_ScrollLayer.AddComponent<SpringPanel>().enabled = false;
+            }
             m_ScrollLayer.GetComponent<SpringPanel>().target = m_ScrollLayer.transform.localPosition.x < 0 ? new Vector3(mStartDistanceX , 0, 0) : new Vector3(mEndDistanceX , 0, 0);
             Debug.Log("mStartDistanceX ===== " + mStartDistanceX);
             Debug.Log("mEndDistanceX ===== " + mEndDistanceX);
