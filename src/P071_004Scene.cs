@@ -34,6 +34,7 @@ public class P071_004Scene : PBaseScene
 
     protected override void SuperDestroy()
     {
+        DOTween.Kill(mEyesClose);
         base.SuperDestroy();
     }
 
@@ -85,17 +86,17 @@ public class P071_004Scene : PBaseScene
 
     /// <summary>
     /// Blinks forever: after a random 1 to 9 s wait (the int Range excludes 10), the closed eyes
-    /// fade in for 0.2 s and out for 0.2 s, then this method runs again. The chain has no kill, so
-    /// it keeps going as long as the tweens live.
+    /// fade in for 0.2 s and out for 0.2 s, then this method runs again. The chain is killed when
+    /// the scene is destroyed.
     /// </summary>
     protected void PandaBlinkClose()
     {
         int delayTime = UnityEngine.Random.Range(1, 10);
         mEyesClose.SetActive(true);
         mEyesClose.GetComponent<UITexture>().color = new Color(1, 1, 1, 0);
-        DOTween.ToAlpha(() => mEyesClose.GetComponent<UITexture>().color, x => mEyesClose.GetComponent<UITexture>().color = x, 1, 0.2f).SetDelay(delayTime).OnComplete(delegate ()
+        DOTween.ToAlpha(() => mEyesClose.GetComponent<UITexture>().color, x => mEyesClose.GetComponent<UITexture>().color = x, 1, 0.2f).SetDelay(delayTime).SetTarget(mEyesClose).OnComplete(delegate ()
         {
-            DOTween.ToAlpha(() => mEyesClose.GetComponent<UITexture>().color, x => mEyesClose.GetComponent<UITexture>().color = x, 0, 0.2f).OnComplete(PandaBlinkClose);
+            DOTween.ToAlpha(() => mEyesClose.GetComponent<UITexture>().color, x => mEyesClose.GetComponent<UITexture>().color = x, 0, 0.2f).SetTarget(mEyesClose).OnComplete(PandaBlinkClose);
         });
     }
 }
