@@ -36,6 +36,7 @@ public class P071_007Scene : PBaseScene
 
 	protected override void SuperDestroy()
 	{
+        DOTween.Kill(mEyesClose);
         base.SuperDestroy();
 	}
 	
@@ -98,9 +99,9 @@ public class P071_007Scene : PBaseScene
         mEyesClose.GetComponent<UITexture>().color = new Color(1, 1, 1, 0);
         // Fades the closed-eye overlay in over 0.2s and back out, then calls itself again, so the
         // blink repeats for the life of the scene.
-        DOTween.ToAlpha(() => mEyesClose.GetComponent<UITexture>().color, x => mEyesClose.GetComponent<UITexture>().color = x, 1, 0.2f).SetDelay(Rendom).OnComplete(delegate()
+        DOTween.ToAlpha(() => mEyesClose.GetComponent<UITexture>().color, x => mEyesClose.GetComponent<UITexture>().color = x, 1, 0.2f).SetDelay(Rendom).SetTarget(mEyesClose).OnComplete(delegate()
         {
-            DOTween.ToAlpha(() => mEyesClose.GetComponent<UITexture>().color, x => mEyesClose.GetComponent<UITexture>().color = x, 0, 0.2f).OnComplete(PandaBlinkClose);
+            DOTween.ToAlpha(() => mEyesClose.GetComponent<UITexture>().color, x => mEyesClose.GetComponent<UITexture>().color = x, 0, 0.2f).SetTarget(mEyesClose).OnComplete(PandaBlinkClose);
         });
     }
 
