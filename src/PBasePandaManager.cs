@@ -82,8 +82,9 @@ public class PBasePandaManager : MonoBehaviour
     {
         // Invoke calls are tied to this component by name. Cancelling them here keeps them from
         // firing during teardown.
-        CancelInvoke("DelayBlink");
-        CancelInvoke("DelayBlinkClose");
+        CancelInvoke("PandaMouthBlink");
+        DOTween.Kill(mEyesClose);
+        DOTween.Kill(this);
     }
 
     protected void Init()
@@ -195,16 +196,16 @@ public class PBasePandaManager : MonoBehaviour
         mEyesClose.SetActive(true);
         mEyesClose.GetComponent<UITexture>().color = new Color(1, 1, 1, 0);
 
-        DOTween.ToAlpha(() => mEyesClose.GetComponent<UITexture>().color , x => mEyesClose.GetComponent<UITexture>().color = x, 1.0f, 0.2f).SetDelay(time).OnComplete(() => {
+        DOTween.ToAlpha(() => mEyesClose.GetComponent<UITexture>().color , x => mEyesClose.GetComponent<UITexture>().color = x, 1.0f, 0.2f).SetDelay(time).SetTarget(mEyesClose).OnComplete(() => {
             // Chaining back into PandaBlinkClose on completion makes the blink repeat on its own
             // with a new random delay each time.
-            DOTween.ToAlpha(() => mEyesClose.GetComponent<UITexture>().color, x => mEyesClose.GetComponent<UITexture>().color = x, 0.0f, 0.2f).OnComplete(PandaBlinkClose);
+            DOTween.ToAlpha(() => mEyesClose.GetComponent<UITexture>().color, x => mEyesClose.GetComponent<UITexture>().color = x, 0.0f, 0.2f).SetTarget(mEyesClose).OnComplete(PandaBlinkClose);
         });
     }
 
     protected void StopBlinkClose()
     {
-        mEyesClose.transform.DOKill(false);
+        DOTween.Kill(mEyesClose, false);
         mEyesClose.SetActive(false);
     }
     //===========
@@ -221,7 +222,7 @@ public class PBasePandaManager : MonoBehaviour
             if (childPart.gameObject.activeSelf && childPart.GetComponent<UITexture>() != null &&  childPart.gameObject != bodyPart)
             {
                 childPart.GetComponent<UITexture>().color = new Color(1f, 1f, 1f, 1f);
-                DOTween.ToAlpha(() => childPart.gameObject.GetComponent<UITexture>().color, x => childPart.gameObject.GetComponent<UITexture>().color = x, 0f, 0.5f).OnComplete(() => { childPart.gameObject.SetActive(false); });
+                DOTween.ToAlpha(() => childPart.gameObject.GetComponent<UITexture>().color, x => childPart.gameObject.GetComponent<UITexture>().color = x, 0f, 0.5f).SetTarget(childPart.gameObject).OnComplete(() => { childPart.gameObject.SetActive(false); });
             }
             else
             {
@@ -229,6 +230,7 @@ public class PBasePandaManager : MonoBehaviour
             }
         }
 
+        DOTween.Kill(bodyPart);
         bodyPart.SetActive(true);
         if (bodyPart.GetComponent<UITexture>() != null)
         {
@@ -390,7 +392,7 @@ public class PBasePandaManager : MonoBehaviour
             mMouthOpen.GetComponent<UIWidget>().color = new Color(1, 1, 1, 1.0f);
             // The open mouth fades out over 0.3 s and then snaps back to full alpha. It stays
             // underneath while the closed mouth covers it.
-            DOTween.ToAlpha(() => mMouthOpen.GetComponent<UIWidget>().color, x => mMouthOpen.GetComponent<UIWidget>().color = x, 0f, 0.3f).OnComplete(() =>
+            DOTween.ToAlpha(() => mMouthOpen.GetComponent<UIWidget>().color, x => mMouthOpen.GetComponent<UIWidget>().color = x, 0f, 0.3f).SetTarget(this).OnComplete(() =>
             {
                 mMouthOpen.GetComponent<UIWidget>().color = new Color(1, 1, 1, 1.0f);
 
@@ -399,7 +401,7 @@ public class PBasePandaManager : MonoBehaviour
             mMouthClose.GetComponent<UIWidget>().color = new Color(1, 1, 1, 0f);
             // When the closed mouth finishes fading in, it is hidden again and the next cycle is
             // scheduled, which keeps the mouth loop running.
-            DOTween.ToAlpha(() => mMouthClose.GetComponent<UIWidget>().color, x => mMouthClose.GetComponent<UIWidget>().color = x, 1.0f, 0.3f).OnComplete(() =>
+            DOTween.ToAlpha(() => mMouthClose.GetComponent<UIWidget>().color, x => mMouthClose.GetComponent<UIWidget>().color = x, 1.0f, 0.3f).SetTarget(this).OnComplete(() =>
             {
                 mMouthClose.GetComponent<UIWidget>().color = new Color(1, 1, 1, 0f);
                 mMouthClose.SetActive(false);
@@ -410,7 +412,9 @@ public class PBasePandaManager : MonoBehaviour
 
     protected void StopPandaMouthBlink()
     {
-        CancelInvoke("PandaMouthDelay");
+        CancelInvoke("PandaMouthBlink");
+        // The running fades are killed too, so their completion does not read the cleared field.
+        DOTween.Kill(this);
         // Clearing this is what stops the loop at its next PandaMouthBlink call.
         mMouthClose = null;
     }

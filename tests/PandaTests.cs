@@ -104,4 +104,27 @@ public class PandaTests : StandInTest
         Assert.False(Find(p019, "Hair_02").activeSelf);
         Assert.Empty(UnityStandIn.Exceptions);
     }
+
+    [Fact]
+    public void TheGameEndsWhileTheMouthIsClosingAndTheEndMouthStays()
+    {
+        GameObject panda = Panda("Head/Eyes/EyesClose", "Head/Eyes/EyesRed", "Head/Eyes/EyeLidsDown", "Head/Eyes/EyeLidsUp_01", "Head/Eyes/EyeLidsUp_02",
+                                 "Head/Eyes/EyeBrows/EyeBrows_02", "Head/Eyes/EyeBrows/EyeBrows_03", "Head/Hair/Hair_01", "Head/Hair/Hair_02", "Head/HeadStar",
+                                 "Head/Mouth/MouthHurt", "Head/Mouth/MouthOpen", "Head/Mouth/MouthSaliva", "Body/Arms/Arms_02", "Body/Arms/Arms_03");
+        foreach (string part in new[] { "EyesClose", "EyeBrows_02", "EyeBrows_03", "MouthHurt", "MouthOpen", "MouthSaliva" })
+            Find(panda, part).AddComponent<UITexture>();
+        P020PandaManager manager = panda.AddComponent<P020PandaManager>();
+        panda.SetActive(true);
+        manager.PandaGuitarPlaying();
+        // The mouth closes 0.2 s after the song starts and takes 0.3 s; the game ends half way.
+        UnityStandIn.Advance(0.35f);
+        UITexture closing = Find(panda, "MouthOpen").GetComponent<UITexture>();
+        Assert.InRange(closing.alpha, 0.01f, 0.99f);
+
+        manager.PandaGameEnd();
+        UnityStandIn.Advance(1f);
+        Assert.True(Find(panda, "MouthSaliva").activeSelf);
+        Assert.False(closing.gameObject.activeSelf);
+        Assert.Empty(UnityStandIn.Exceptions);
+    }
 }

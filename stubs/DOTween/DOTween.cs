@@ -182,7 +182,7 @@ namespace DG.Tweening
             int n = 0;
             foreach (Tween t in sTweens.ToArray())
             {
-                if (t.killed || !(Equals(t.id, targetOrId) || Equals(t.target, targetOrId))) continue;
+                if (t.killed || targetOrId == null || !(Equals(t.id, targetOrId) || Equals(t.target, targetOrId))) continue;
                 t.Kill(complete);
                 n++;
             }
