@@ -7,6 +7,7 @@
  */
 using UnityEngine;
 using DG.Tweening;
+using System.Globalization;
 public class PlayerCoins : MonoBehaviour
 {
     private static PlayerCoins _instance;
@@ -57,9 +58,9 @@ public class PlayerCoins : MonoBehaviour
 
     void Update()
     {
-        // Reads the shown number back by removing the group separators that N0 adds: "12,345"
-        // becomes 12345.
-        int uiCoins = int.Parse(coinsLab.text.Replace(",", string.Empty));
+        // Reads the shown number back, accepting the current culture's group separators that N0
+        // adds: "12,345" becomes 12345.
+        int uiCoins = int.Parse(coinsLab.text, NumberStyles.AllowThousands, CultureInfo.CurrentCulture);
         int datCoins = Singleton<GameProgressDate>.Instance.GetCoins();
 
         // When both the data and the label are at the cap, further gains have nothing to show.
@@ -77,6 +78,8 @@ public class PlayerCoins : MonoBehaviour
             UpdateCoinLab();
 
             addCoinLabel.gameObject.SetActive(true);
+            addCoinLabel.transform.DOKill();
+            DOTween.Kill(addCoinLabel);
             addCoinLabel.text = "" + change;
             // Assigning a fresh colour also restores full alpha after the previous fade.
             addCoinLabel.color = change > 0 ? Color.green : Color.red;
@@ -90,7 +93,7 @@ public class PlayerCoins : MonoBehaviour
                 {
                     addCoinLabel.gameObject.SetActive(false);
                 });
-                DOTween.ToAlpha(() => addCoinLabel.color, x => addCoinLabel.color = x, 0, 0.5f).SetUpdate(true);
+                DOTween.ToAlpha(() => addCoinLabel.color, x => addCoinLabel.color = x, 0, 0.5f).SetTarget(addCoinLabel).SetUpdate(true);
 
                 // Killing and resetting the icon first keeps rapid gains from stacking scale; the
                 // yoyo grows it by 0.05 and back over 0.4 s.
@@ -100,7 +103,7 @@ public class PlayerCoins : MonoBehaviour
             }
             else
             {
-                DOTween.ToAlpha(() => addCoinLabel.color, x => addCoinLabel.color = x, 0, 0.5f).SetUpdate(true);
+                DOTween.ToAlpha(() => addCoinLabel.color, x => addCoinLabel.color = x, 0, 0.5f).SetTarget(addCoinLabel).SetUpdate(true);
                 // A loss starts at the placed position and drops 50 units while fading.
                 addCoinLabel.transform.localPosition = addCoinLabelEndPos;
                 addCoinLabel.transform.DOLocalMoveY(addCoinLabelEndPos.y - 50, 0.5f).SetEase(Ease.InOutSine).SetUpdate(true).OnComplete(delegate ()

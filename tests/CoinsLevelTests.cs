@@ -135,6 +135,30 @@ public class CoinsLevelTests : StandInTest
     }
 
     [Fact]
+    public void TheBalanceIsReadBackOnADeviceThatGroupsDigitsWithDots()
+    {
+        System.Globalization.CultureInfo old = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try
+        {
+            Progress.SaveCoins(12000);
+            PlayerCoins coins = BuildCoins();
+            UILabel balance = coins.gameObject.FindComponent<UILabel>("GoldLabel");
+            Assert.Equal("12.000", balance.text);
+
+            Progress.ChangeCoins(50);
+            UnityStandIn.Frame();
+            Assert.Equal("12.050", balance.text);
+            Assert.Equal("50", coins.gameObject.FindComponent<UILabel>("AddCoin").text);
+            Assert.Empty(UnityStandIn.Exceptions);
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = old;
+        }
+    }
+
+    [Fact]
     public void TheBalanceShownStopsAt99999()
     {
         Progress.SaveCoins(99990);
