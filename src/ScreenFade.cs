@@ -12,6 +12,8 @@ public class ScreenFade : MonoBehaviour {
 
     private OnPlayDelegate m_onPlay;
     private OnCompleteDelegate m_onComplete;
+    private bool m_callbackPending;
+    private bool m_fadeOutDone;
 
     void Start() {
         DoFadeInit();
@@ -83,6 +85,7 @@ public class ScreenFade : MonoBehaviour {
         // A positive time splits into two halves, fade in then fade out; with 2 seconds each half
         // lasts 1 second.
         if (m_fadeTime > 0) {
+            m_fadeOutDone = false;
             fadeColor.a = 0;
             fadeObject.GetComponent<Renderer>().material.color = fadeColor;
             var tweener = DG.Tweening.DOTween.ToAlpha(() => {
@@ -109,7 +112,10 @@ public class ScreenFade : MonoBehaviour {
                 innerTweener.OnComplete(() => {
                     // The object destroys itself only after a timed fade; with zero or negative
                     // time it stays until Release is called.
-                    Release();
+                    m_fadeOutDone = true;
+                    if (!m_callbackPending) {
+                        Release();
+                    }
                 });
             });
         } else {
@@ -137,6 +143,7 @@ public class ScreenFade : MonoBehaviour {
             if (m_waitTime > 0) {
                 // A positive wait delays the callback while the overlay stays opaque, since the
                 // fade-out tween has already started only after this returns.
+                m_callbackPending = true;
                 StartCoroutine("DelayInvokeCallback");
             } else {
                 m_onComplete(this);
@@ -147,8 +154,13 @@ public class ScreenFade : MonoBehaviour {
     System.Collections.IEnumerator DelayInvokeCallback() {
         yield return new WaitForSeconds(m_waitTime);
 
+        var pending = m_callbackPending;
+        m_callbackPending = false;
         if (m_onComplete != null) {
             m_onComplete(this);
+        }
+        if (pending && m_fadeOutDone) {
+            Release();
         }
     }
 
