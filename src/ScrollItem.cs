@@ -403,6 +403,7 @@ public class ScrollItem : DirtyObject
 
 				// A distinct drag texture needs a clone left behind in the tile; the clone becomes
 				// mIcon and takes over touch handling.
+				UITexture dragTexture = mIcon;
 				if (Template.IconDrag != string.Empty && Template.IconDrag != mIcon.mainTexture.name)
 				{
 					CloneIcon(true);
@@ -410,10 +411,10 @@ public class ScrollItem : DirtyObject
 
 				if (Template.CollisionIcon != string.Empty)
 				{
-					GameObject icon = WJUtils.FindGameObjectByName(mIcon.gameObject, "collisionIcon");
+					GameObject icon = WJUtils.FindGameObjectByName(dragTexture.gameObject, "collisionIcon");
 					if (icon == null)
 					{
-						UISprite sprite = NGUITools.AddChild<UISprite>(mIcon.gameObject);
+						UISprite sprite = NGUITools.AddChild<UISprite>(dragTexture.gameObject);
 						sprite.depth = 2;
 						sprite.name = "collisionIcon";
 
@@ -433,9 +434,9 @@ public class ScrollItem : DirtyObject
 
 				// The widget has to leave the old panel before joining the new one, or both panels
 				// would keep drawing it.
-				mIcon.panel.RemoveWidget(mIcon);
-				mIcon.panel = mBoxsRoot.GetComponent<UIPanel>();
-				mIcon.panel.AddWidget(mIcon);
+				dragTexture.panel.RemoveWidget(dragTexture);
+				dragTexture.panel = mBoxsRoot.GetComponent<UIPanel>();
+				dragTexture.panel.AddWidget(dragTexture);
 
 				if (OnDragOut != null)
 				{
