@@ -4632,8 +4632,8 @@ public class ScrollItemTemplate
 			tItem199.CanDrag = false;
 			tItem199.IsPaintbrush = false;
 			tItem199.filePath = string.Empty;
-			tItem199.Icon = "icon_p022";
-			tItem199.IconDrag = "icon_p022";
+			tItem199.Icon = "icon_p023";
+			tItem199.IconDrag = "icon_p023";
 			tItem199.Offset = string.Empty;
 			tItem199.Collision = string.Empty;
 			tItem199.CollisionIcon = string.Empty;
