@@ -27,9 +27,10 @@ public class SnowFlake : MonoBehaviour
 
     void OnCollisionEnter2D(Collision2D other)
     {
-        // Flips the initial velocity instead of reflecting the current one, so the flake only
+        // Flips the stored velocity instead of reflecting the current one, so the flake only
         // moves back and forth along its starting direction.
-        rigidBody.velocity = -velocity;
+        velocity = -velocity;
+        rigidBody.velocity = velocity;
         Debug.LogFormat("<color=green>rigidBody.velocity  = {0}  , gameObject.name = {1}  </color>", rigidBody.velocity,gameObject.name);
     }
 }
