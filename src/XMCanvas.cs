@@ -142,6 +142,7 @@ public class XMCanvas : MonoBehaviour {
 		// the clear colour.
 		Graphics.DrawTexture (new Rect (0, 0, rtt.width, rtt.width), mNoneTexture, rttClearMat);
 		GL.PopMatrix ();
+		Destroy (rttClearMat);
 		RenderTexture.active = preRT;
 	}
 
@@ -199,8 +200,8 @@ public class XMCanvas : MonoBehaviour {
                 // UV v is flipped for the top-down pixel matrix: uv (0.5, 0.25) on 256 by 256
                 // stamps at pixel (128, 192).
                 RenderToTexture(mRenderTexture, PaintBrush, new Vector2(pixelUV.x * TextureWith, (1 - pixelUV.y) * TextureHeigth),color, scale);
-                int fillIdx = (int)(pixelUV.x / mTileLocationSize.x);
-                int fillIdy = (int)(pixelUV.y / mTileLocationSize.y );
+                int fillIdx = Mathf.Min((int)(pixelUV.x / mTileLocationSize.x), mFillNumU - 1);
+                int fillIdy = Mathf.Min((int)(pixelUV.y / mTileLocationSize.y ), mFillNumV - 1);
 
                 // Tracing uv (0.5, 0.25) with 0.2 tiles: column 2, row 1, so the index is 1 * 5 +
                 // 2 = 7; a tile counts once however often it is painted.
