@@ -448,12 +448,11 @@ public class P012Scene : PBaseScene
             case ScrollItem.State.Selected:
                 break;
             case ScrollItem.State.GetFree:
-                // The item is flagged while the reward video plays, and TempItem remembers it so
-                // SetLockState can clear the flag. A second GetFree tap before the callback
-                // overwrites TempItem.
+                // The item is flagged while the reward video plays, and the callback clears the
+                // flag on that same item.
                 sender.isLockState = true;
                 TempItem = sender;
-                GameUtils.PlayGetFreeRewardVideo(sender.GetFreeKey, SetLockState);
+                GameUtils.PlayGetFreeRewardVideo(sender.GetFreeKey, () => SetLockState(sender));
                 ResetAllItemState();
                 break;
             case ScrollItem.State.LevelLimit:
@@ -850,9 +849,9 @@ public class P012Scene : PBaseScene
         }
         item.Dirty();
     }
-    protected void SetLockState()
+    protected void SetLockState(ScrollItem sender)
     {
-        TempItem.isLockState = false;
+        sender.isLockState = false;
     }
     /// <summary> Item是否处理在当前显示区域 </summary>
     protected bool ItemIsViewArea(Vector3 LeftPos, Vector3 RightPos, Transform item)
