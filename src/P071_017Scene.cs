@@ -39,6 +39,7 @@ public class P071_017Scene : PBaseScene
 
 	protected override void SuperDestroy()
 	{
+        DOTween.Kill(mEyesClose);
         base.SuperDestroy();
 	}
 	
@@ -118,9 +119,9 @@ public class P071_017Scene : PBaseScene
         int Rendom = Random.Range(1, 10);
         mEyesClose.SetActive(true);
         mEyesClose.GetComponent<UITexture>().color = new Color(1, 1, 1, 0);
-        DOTween.ToAlpha(() => mEyesClose.GetComponent<UITexture>().color, x => mEyesClose.GetComponent<UITexture>().color = x, 1, 0.2f).SetDelay(Rendom).OnComplete(delegate()
+        DOTween.ToAlpha(() => mEyesClose.GetComponent<UITexture>().color, x => mEyesClose.GetComponent<UITexture>().color = x, 1, 0.2f).SetDelay(Rendom).SetTarget(mEyesClose).OnComplete(delegate()
         {
-            DOTween.ToAlpha(() => mEyesClose.GetComponent<UITexture>().color, x => mEyesClose.GetComponent<UITexture>().color = x, 0, 0.2f).OnComplete(PandaBlinkClose);
+            DOTween.ToAlpha(() => mEyesClose.GetComponent<UITexture>().color, x => mEyesClose.GetComponent<UITexture>().color = x, 0, 0.2f).SetTarget(mEyesClose).OnComplete(PandaBlinkClose);
         });
     }
     protected void PandaMouthDelay()
