@@ -57,14 +57,15 @@ public class PandaTests : StandInTest
     [Fact]
     public void TheHairCutInTheWashSceneIsRebuiltInTheBedroom()
     {
-        GameObject p003 = Panda("Head/Eyes/EyesClose", "Head/Mouth/MouthClose", "Head/Mouth/MouthDaze", "Head/Hair/Fewhair", "Body/Foot",
-                                "HairTotal/Hair_01/Piece_01", "HairTotal/Hair_02/Piece_02");
+        GameObject p003 = Panda("Head/Eyes/EyesClose", "Head/Mouth/MouthClose", "Head/Mouth/MouthDaze", "Head/Hair/Fewhair", "Body/Foot/LeftFoot",
+                                "Body/Foot/RightFoot", "HairTotal/Hair_01/Piece_01", "HairTotal/Hair_02/Piece_02");
         foreach (string piece in new[] { "Piece_01", "Piece_02" })
         {
             Find(p003, piece).AddComponent<MeshFilter>();
             Find(p003, piece).AddComponent<MeshCollider>();
         }
-        Find(p003, "EyesClose").AddComponent<UITexture>();
+        foreach (string part in new[] { "EyesClose", "LeftFoot", "RightFoot" })
+            Find(p003, part).AddComponent<UITexture>();
         Find(p003, "MouthClose").AddComponent<UITexture>();
         Find(p003, "MouthDaze").AddComponent<UITexture>();
         P003PandaManager cutter = p003.AddComponent<P003PandaManager>();
