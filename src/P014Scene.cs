@@ -693,6 +693,13 @@ public class P014Scene : PBaseScene {
 		_circleTip.gameObject.SetActive(false);
 	}
 
+	// Euler z is read back in 0..360; above 180 it is mapped to the negative side, as the targets
+	// below are, so both ends of a rotation tween lie on the same side.
+	private Vector3 SignedLocalAngles (GameObject go) {
+		Vector3 angles = go.transform.localEulerAngles;
+		return new Vector3(angles.x,angles.y,(angles.z > 180) ? (angles.z - 360) : angles.z);
+	}
+
 	//物体到达目标位置时的旋转效果
 	protected void MoveToTargetEffect (GameObject go,Vector3 targetLocalAngles) {
 		// RandomInt(2) picks between a direct rotation and a full-spin rotation.
@@ -702,19 +709,13 @@ public class P014Scene : PBaseScene {
 			// e.g. 350 becomes -10, so the tween turns the short way.
 			float _multiple = (targetLocalAngles.z > 180) ? (targetLocalAngles.z - 360) : targetLocalAngles.z;
 			targetLocalAngles = new Vector3(targetLocalAngles.x,targetLocalAngles.y,_multiple);
-			DOTween.To(() => {
-				Vector3 _start = go.transform.localEulerAngles;
-				return new Vector3(_start.x,_start.y,(_start.z > 180) ? (_start.z - 360) : _start.z);
-			},x => go.transform.localEulerAngles = x,targetLocalAngles,mRotateTime).SetEase(Ease.OutBack);
+			DOTween.To(() => SignedLocalAngles(go),x => go.transform.localEulerAngles = x,targetLocalAngles,mRotateTime).SetEase(Ease.OutBack);
 		} else {
 			float _multiple = (targetLocalAngles.z > 180) ? (targetLocalAngles.z - 360) : targetLocalAngles.z;
 			targetLocalAngles = new Vector3(targetLocalAngles.x,targetLocalAngles.y,_multiple);
 			// On the other branch, adding 360 makes the item spin a full turn before settling;
 			// both branches land on the same visible angle.
-			DOTween.To(() => {
-				Vector3 _start = go.transform.localEulerAngles;
-				return new Vector3(_start.x,_start.y,(_start.z > 180) ? (_start.z - 360) : _start.z);
-			},x => go.transform.localEulerAngles = x,targetLocalAngles + new Vector3(0,0,360),mRotateTime).SetEase(Ease.OutBack);
+			DOTween.To(() => SignedLocalAngles(go),x => go.transform.localEulerAngles = x,targetLocalAngles + new Vector3(0,0,360),mRotateTime).SetEase(Ease.OutBack);
 		}
 	}
 
