@@ -882,6 +882,7 @@ public class P007Scene : PBaseScene
     {
         if (isFinish)
         {
+            mIsSaved = false;
             sender.transform.DOLocalMove(new Vector3(mRight.transform.localPosition.x + 100f, sender.transform.localPosition.y), 0.5f)
                 .OnComplete(() =>
                 {
@@ -889,10 +890,9 @@ public class P007Scene : PBaseScene
                     sender.gameObject.SetActive(false);
                 });
         }
-        // These are reset on every return, so an unfinished wipe continues with fresh per-drag
-        // flags.
+        // These are reset on every return. mIsSaved is kept for an unfinished wipe, so the next
+        // drag restores the saved wipe.
         isFinish = false;
-        mIsSaved = false;
         IsNeedRun = true;
         return false;
     }

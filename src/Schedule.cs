@@ -11,6 +11,11 @@ public class Schedule : MonoBehaviour
 
     public bool exeOnce = false;
     public float delayTime = 0;
+    /// <summary>
+    /// Name that stopScheduleByName matches, so one of several schedules on an object can be
+    /// stopped.
+    /// </summary>
+    public string scheduleName;
     float subTime = 0;
     private bool run = false;
     public bool Run
@@ -75,7 +80,7 @@ public class Schedule : MonoBehaviour
         var schedules = target.GetComponents<Schedule>();
         foreach (var schedule in schedules)
         {
-            if (schedule.name == scheduleName)
+            if (schedule.scheduleName == scheduleName)
             {
                 schedule.Run = false;
             }

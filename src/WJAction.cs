@@ -12,6 +12,10 @@ public class WJAction : MonoBehaviour
     public float time = 0;
     public float duration = 1;
     public float delayTime = 0;
+    /// <summary>
+    /// Name that stopActionByName matches, so one of several actions on an object can be stopped.
+    /// </summary>
+    public string actionName;
     private bool run = false;
     public bool Run
     {
@@ -84,7 +88,7 @@ public class WJAction : MonoBehaviour
         var actions = target.GetComponents<WJAction>();
         foreach (var action in actions)
         {
-            if (action.name == actionName)
+            if (action.actionName == actionName)
             {
                 action.Run = false;
             }

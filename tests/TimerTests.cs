@@ -131,4 +131,25 @@ public class TimerTests : StandInTest
         Assert.Null(a.GetComponent<WJAction>());
         Assert.Equal(new[] { "B" }, mScheduler.actionList.ConvertAll(x => x.targetName));
     }
+
+    [Fact]
+    public void StopByNameStopsOnlyTheNamedScheduleOrActionOfSeveralOnOneObject()
+    {
+        GameObject target = new GameObject("Target");
+        int ticks = 0, blinks = 0, steps = 0, moves = 0;
+        Schedule.schedule(target, t => ticks++).scheduleName = "tick";
+        Schedule.schedule(target, t => blinks++).scheduleName = "blink";
+        WJAction.runAction(target, p => steps++, 10f).actionName = "step";
+        WJAction.runAction(target, p => moves++, 10f).actionName = "move";
+        UnityStandIn.Advance(0.2f);
+
+        Schedule.stopScheduleByName(target, "tick");
+        WJAction.stopActionByName(target, "step");
+        int ticksAt = ticks, blinksAt = blinks, stepsAt = steps, movesAt = moves;
+        UnityStandIn.Advance(0.2f);
+        Assert.Equal(ticksAt, ticks);
+        Assert.True(blinks > blinksAt);
+        Assert.Equal(stepsAt, steps);
+        Assert.True(moves > movesAt);
+    }
 }
